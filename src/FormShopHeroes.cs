@@ -574,6 +574,8 @@ public class FormShopHeroes : FormBase {
 	public int[] lstCostGoku;
 	public int [] lstCostVegeta;
 	public int OpenAgain;
+	public int currentTabIndex;
+	public int _selectedTabIndex;
 	public int Cellindex;
 	public SScrollView scroll ;
 	public ScrollPositionController scrollpos;

@@ -24,7 +24,7 @@ public class RotationEffect : MonoBehaviour {
                 // Aims at the first enemy child only; with no enemies the angle stays 0 before
                 // conversion.
                 Transform pos = gameView.obj_LstEnemy.transform.GetChild(0).transform;
-                tempAngle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, pos.transform);
+                tempAngle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, pos.transform, Utils.AXIS.X_AND_Y);
                 
             }
             // Converts the aim angle to a z rotation measured from vertical; e.g. -30 becomes 60
@@ -36,7 +36,7 @@ public class RotationEffect : MonoBehaviour {
         }
         else
         {
-            tempAngle = Utils.GetAngleFromTwoPosition(transform, gameView.thePlayer.transform);
+            tempAngle = Utils.GetAngleFromTwoPosition(transform, gameView.thePlayer.transform, Utils.AXIS.X_AND_Y);
             // Same conversion as the player branch but measured against 270.
             tempAngle = (tempAngle > -270) ? Mathf.Abs(270 - Mathf.Abs(tempAngle)) : -Mathf.Abs(Mathf.Abs(tempAngle) - 270);
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// The achievements screen, opened from home.
+/// </summary>
+public class FormAchievement : FormBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The hidden cheat screen that CheatController opens.
+/// </summary>
+public class FormCheat : FormBase
+{
+}

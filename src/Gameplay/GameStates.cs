@@ -1,0 +1,10 @@
+namespace GamePlay
+{
+    public enum GameStates
+    {
+        Start,
+        Playing,
+        Win,
+        Lose,
+    }
+}
