@@ -11,7 +11,7 @@ public class cfxNotificationIntegratedReceiver : MonoBehaviour
     public enum cfxFilterMethod { None, WhiteList, BlackList }
 
     static readonly List<cfxNotificationIntegratedReceiver> receivers = new List<cfxNotificationIntegratedReceiver>();
-    static int inputFrame = -1;
+    static bool hooked;
     readonly HashSet<string> subscriptions = new HashSet<string>();
     readonly List<KeyValuePair<string, string>> eventFilters = new List<KeyValuePair<string, string>>();
     public cfxFilterMethod filterUsing = cfxFilterMethod.None;
@@ -20,6 +20,7 @@ public class cfxNotificationIntegratedReceiver : MonoBehaviour
     {
         subscriptions.Add(notificationName);
         if (!receivers.Contains(this)) receivers.Add(this);
+        if (!hooked) { hooked = true; Engine.Tickers += SendInput; }
     }
 
     public void filterEventForNotification(string theEvent, string notificationName)
@@ -60,12 +61,13 @@ public class cfxNotificationIntegratedReceiver : MonoBehaviour
         return FindObjectsOfType<cfxNotificationIntegratedReceiver>().Where(r => r != this).Select(r => (object)r.gameObject).ToList();
     }
 
-    protected virtual void LateUpdate()
+    static void SendInput(float dt, float unscaled)
     {
-        if (inputFrame == Time.frameCount || !Input.anyKeyDown) return;
-        inputFrame = Time.frameCount;
-        sendEvent("Input", "KeyDown");
+        if (Input.anyKeyDown) sendEvent("Input", "KeyDown");
     }
+
+    /// <summary>Forgets every receiver, for a new run of the engine.</summary>
+    public static void Clear() { receivers.Clear(); hooked = false; }
 
     public virtual void OnNotification(string notificationName) { }
     public virtual void OnNotification(string notificationName, Dictionary<string, object> info) { }

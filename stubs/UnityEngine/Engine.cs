@@ -22,6 +22,7 @@ namespace UnityEngine
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> components = new List<Component>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly Dictionary<string, Action> sceneWiring = new Dictionary<string, Action>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
@@ -38,18 +39,24 @@ namespace UnityEngine
         /// <summary>Clears every object, scene, routine and clock (a new run of the player).</summary>
         public static void Reset()
         {
-            objects.Clear(); components.Clear(); scenes.Clear(); routines.Clear(); invokes.Clear();
+            foreach (var c in components) c.destroyed = true;
+            foreach (var g in objects) g.destroyed = true;
+            objects.Clear(); components.Clear(); scenes.Clear(); sceneWiring.Clear(); routines.Clear(); invokes.Clear();
             destroys.Clear(); contacts.Clear(); Errors.Clear(); Tickers = null;
             pendingWire = null; pendingScene = null; CurrentScene = "";
             time = unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
         }
 
-        public static void RegisterScene(string name, Action builder) { scenes[name] = builder; }
+        public static void RegisterScene(string name, Action builder, Action wired = null) { scenes[name] = builder; sceneWiring[name] = wired; }
 
-        public static void LoadScene(string name) { pendingScene = name; }
+        static AsyncOperation loading;
+        public static AsyncOperation LoadScene(string name) { pendingScene = name; return loading = new AsyncOperation(); }
 
-        /// <summary>Builds a scene now: objects made in build wake only once all are made and wired.</summary>
-        public static void Build(Action builder)
+        /// <summary>
+        /// Builds a scene now: objects made in build wake only once all are made and wired; wired
+        /// runs between the wiring and the waking, to finish what the wiring made.
+        /// </summary>
+        public static void Build(Action builder, Action wired = null)
         {
             var outer = pendingWire;
             pendingWire = new List<Component>();
@@ -58,9 +65,21 @@ namespace UnityEngine
             finally
             {
                 for (int i = 0; i < pendingWire.Count; i++) Wire(pendingWire[i]);
+                if (wired != null) wired();
+                for (int i = 0; i < pendingWire.Count; i++) Wire(pendingWire[i]);
                 pendingWire = outer;
             }
-            if (outer == null) Wake(components.Where(c => c.order > first).ToList());
+            if (outer == null)
+            {
+                Wake(components.Where(c => c.order > first).ToList());
+                RunDestroys();
+            }
+        }
+
+        static void RunDestroys()
+        {
+            foreach (var d in destroys.ToList())
+                if (d.Value <= time + 1e-6) { destroys.Remove(d); DestroyNow(d.Key); }
         }
 
         /// <summary>Makes a prefab: a template outside the scene that never wakes or updates.</summary>
@@ -578,8 +597,7 @@ namespace UnityEngine
             Tickers?.Invoke(FrameTime * Time.timeScale, FrameTime);
             Each(live, "LateUpdate");
             RunRoutines(true);
-            foreach (var d in destroys.ToList())
-                if (d.Value <= time + 1e-6) { destroys.Remove(d); DestroyNow(d.Key); }
+            RunDestroys();
             Input.EndFrame();
             if (pendingScene != null) SwitchScene();
         }
@@ -603,7 +621,8 @@ namespace UnityEngine
             foreach (var go in objects.Where(g => g.transform.parent_ == null && !g.keep).ToList()) DestroyNow(go);
             destroys.RemoveAll(d => d.Key == null);
             CurrentScene = name;
-            Build(builder);
+            Build(builder, sceneWiring[name]);
+            if (loading != null) { loading.isDone = true; loading = null; }
         }
 
         /// <summary>Runs frames for the given seconds of unscaled time.</summary>

@@ -543,11 +543,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static void LoadScene(string name) { Engine.LoadScene(name); }
-        public static AsyncOperation LoadSceneAsync(string name)
-        {
-            Engine.LoadScene(name);
-            return new AsyncOperation();
-        }
+        public static AsyncOperation LoadSceneAsync(string name) { return Engine.LoadScene(name); }
         public static Scene GetActiveScene() { return new Scene { name = Engine.CurrentScene }; }
     }
 }

@@ -1,0 +1,68 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void BuildMenu()
+    {
+        Obj("AchievementManager").AddComponent<AchievementData>();
+        Add<DailyrewardData>("DailyrewardData");
+        Add<MissionVIP>("MissionVIP");
+        Add<ConfigManager>("ConfigManager");
+        var keep = Add<CC_KeepObjects>("CC_KeepObjects");
+        Add<CC_Interface>("CC_Interface", keep.transform);
+        Add<CC_Ad>("CC_Ad", keep.transform);
+        var sound = Add<SoundOnMenu>("SoundOnMenu");
+        sound.gameObject.AddComponent<AudioSource>();
+        var cam = Add<Camera>("Main Camera");
+        cam.tag = "MainCamera";
+
+        var ui = Add<UIManager>("UIManager");
+        var canvas = ui.transform;
+        var coins = Add<FormCoins>("FormCoins", canvas);
+        coins.lstGold = new[] { 1000, 2500, 6000, 13000, 30000, 70000, 150000, 400000 };
+        coins.lstGoldAddbeans = new[] { 0, 1000, 2000, 5000, 10000, 20000 };
+        coins.lstBeansAdd = new[] { 5, 10, 25, 50, 100, 250 };
+        coins.txtCoinAddbean = Many<Text>("txtCoinAddbean", coins.transform, 6);
+        coins.lstGem = new[] { 5, 12, 30, 65, 140, 300, 650, 1400 };
+        coins.lstIAP = new[] { 1, 2, 5, 10, 20, 50, 100, 200, 1, 2, 5, 10, 20, 50, 1, 2, 5, 10, 20, 50, 100, 200, 1, 2, 5, 10, 2 };
+        coins.tabs = Many<Image>("tab", coins.transform, 4);
+        coins.lstScrolls = Enumerable.Range(0, 4).Select(i => Obj("scroll" + i, coins.transform)).ToArray();
+        var shop = Add<FormShopHeroes>("FormShopHeroes", canvas);
+        shop.lstCostGoku = Enumerable.Range(0, 21).Select(i => i == 0 ? 0 : 2000 * i).ToArray();
+        shop.lstCostVegeta = Enumerable.Range(0, 21).Select(i => i == 0 ? 0 : 3000 * i).ToArray();
+        var story = Add<FormStoryPlay>("FormStoryPlay", canvas);
+        story.lstBtnLevel = Many<ButtonLevel>("level", story.transform, 60);
+        story.lstBtnLevelVegeta = Many<ButtonLevel>("levelVegeta", story.transform, 43);
+        var vip = Add<FormVIP>("FormVIP", canvas);
+        vip.lstVips = Obj("lstVips", vip.transform);
+        for (int i = 0; i < 8; i++)
+        {
+            var item = Obj("vip" + i, vip.lstVips.transform);
+            Children(item.transform, "oootoottttttooo");
+            for (int g = 12; g < 15; g++) Children(item.transform.GetChild(g), "tt");
+            Children(item.transform.GetChild(3), "t");
+        }
+        var daily = Add<FormDailyReward>("FormDailyReward", canvas);
+        daily.lstItems = Obj("lstItems", daily.transform);
+        for (int i = 0; i < 9; i++)
+        {
+            var row = Obj("daily" + i, daily.lstItems.transform);
+            Children(row.transform, "oitotoo");
+            Children(row.transform.GetChild(3), "tb");
+        }
+    }
+
+    static void WireMenu()
+    {
+        var ui = Object.FindObjectOfType<UIManager>();
+        foreach (var form in ui.GetComponentsInChildren<FormBase>(true))
+            if (form != ui.formHome && form != ui.formLoadingGame) Close(form);
+        foreach (var popup in ui.GetComponentsInChildren<PopupBase>(true))
+            popup.gameObject.SetActive(false);
+        var wheel = ui.miniController;
+        wheel.onPlaying.AddListener(ui.formluckyWheel.IsPlaying);
+        wheel.onReward.AddListener(ui.formluckyWheel.Reward);
+    }
+}

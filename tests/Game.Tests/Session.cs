@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The game as the start runs it: a fresh Start with in-memory PlayerPrefs (or a file), its output
+/// kept for the test to read.
+/// </summary>
+public class Session
+{
+    public readonly List<string> Output = new List<string>();
+    readonly Start start;
+
+    public Session(string prefsFile = null)
+    {
+        start = new Start(prefsFile, Output.Add);
+    }
+
+    /// <summary>Runs the commands, one a line, and returns what they printed.</summary>
+    public List<string> Run(params string[] commands)
+    {
+        int from = Output.Count;
+        foreach (var c in commands) start.Command(c);
+        return Output.Skip(from).ToList();
+    }
+
+    /// <summary>The text shown at the end of a path, as `show` prints it.</summary>
+    public string Shown(string path)
+    {
+        var line = Run("show").FirstOrDefault(l => l.StartsWith(path + ": ") || l.Contains("/" + path + ": "));
+        return line == null ? null : line.Substring(line.IndexOf(": ") + 2);
+    }
+
+    public T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+}
