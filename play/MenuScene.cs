@@ -11,15 +11,19 @@ public static partial class Scenes
         Add<MissionVIP>("MissionVIP");
         Add<ConfigManager>("ConfigManager");
         var keep = Add<CC_KeepObjects>("CC_KeepObjects");
-        Add<CC_Interface>("CC_Interface", keep.transform);
+        var cc = Add<CC_Interface>("CC_Interface", keep.transform);
+        cc.timeToWatchSpin = cc.timeToWatchFree = cc.timeShopCoin = cc.timeShopBeans = cc.timePlay = 300;
         Add<CC_Ad>("CC_Ad", keep.transform);
         var sound = Add<SoundOnMenu>("SoundOnMenu");
         sound.gameObject.AddComponent<AudioSource>();
         var cam = Add<Camera>("Main Camera");
         cam.tag = "MainCamera";
+        cam.gameObject.AddComponent<SetAspectRatio>().cam = cam;
 
         var ui = Add<UIManager>("UIManager");
         var canvas = ui.transform;
+        Add<PopupInfor>("popInfor", canvas);
+        Add<PopupGift>("popupGift", canvas);
         var coins = Add<FormCoins>("FormCoins", canvas);
         coins.lstGold = new[] { 1000, 2500, 6000, 13000, 30000, 70000, 150000, 400000 };
         coins.lstGoldAddbeans = new[] { 0, 1000, 2000, 5000, 10000, 20000 };
@@ -30,11 +34,33 @@ public static partial class Scenes
         coins.tabs = Many<Image>("tab", coins.transform, 4);
         coins.lstScrolls = Enumerable.Range(0, 4).Select(i => Obj("scroll" + i, coins.transform)).ToArray();
         var shop = Add<FormShopHeroes>("FormShopHeroes", canvas);
-        shop.lstCostGoku = Enumerable.Range(0, 21).Select(i => i == 0 ? 0 : 2000 * i).ToArray();
-        shop.lstCostVegeta = Enumerable.Range(0, 21).Select(i => i == 0 ? 0 : 3000 * i).ToArray();
+        shop.lstCostGoku = Enumerable.Range(0, 21).Select(i => 1000 * i).ToArray();
+        shop.lstCostVegeta = Enumerable.Range(0, 21).Select(i => 1500 * i).ToArray();
+        shop.obj_Charpanel = Obj("obj_Charpanel", shop.transform);
+        var carousel = Obj("carousel", shop.obj_Charpanel.transform);
+        Obj("center", carousel.transform);
+        for (int i = 0; i < 2; i++)
+        {
+            var hero = Add<lookattest>("hero" + (i + 1), carousel.transform);
+            hero.char_ID = i;
+            hero.gameObject.AddComponent<SpriteRenderer>();
+            hero.target = cam.transform;
+            hero.skeletonAnim = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim", hero.transform);
+            hero.skeletonAnim.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+            hero.skeletonAnim_2 = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim_2", hero.transform);
+            hero.skeletonAnim_2.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+        }
         var story = Add<FormStoryPlay>("FormStoryPlay", canvas);
         story.lstBtnLevel = Many<ButtonLevel>("level", story.transform, 60);
         story.lstBtnLevelVegeta = Many<ButtonLevel>("levelVegeta", story.transform, 43);
+        var home = Add<FormHome>("FormHome", canvas);
+        var logo = Add<CheatController>("img_Logo", home.transform);
+        logo.isLogo = true;
+        logo.gameObject.AddComponent<BoxCollider>().size = new Vector3(2, 1, 1);
+        logo.transform.position = new Vector3(0, 3, 0);
+        var corner = Add<CheatController>("cheatCorner", home.transform);
+        corner.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 1, 1);
+        corner.transform.position = new Vector3(-8, -4, 0);
         var vip = Add<FormVIP>("FormVIP", canvas);
         vip.lstVips = Obj("lstVips", vip.transform);
         for (int i = 0; i < 8; i++)

@@ -45,7 +45,7 @@ public class CC_Interface : MonoBehaviour {
 
 	#region back door
 	private void Awake() {
-		if (Current) { DestroyImmediate(gameObject); } else { Current = this; }
+		if (Current) { DestroyImmediate(gameObject); } else { Current = this; UM_InAppPurchaseManager.Client.OnPurchaseFinished += HandlePurchaseFinished; }
 		RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate);
 	}
 
@@ -321,6 +321,13 @@ public class CC_Interface : MonoBehaviour {
 		} else if (ItemId == 26) {
 			ConfigManager.instance.PurchaseSuccessDoubleCoin();
 		}
+	}
+
+	/// <summary>
+	/// The store's answer to PurchaseItem.
+	/// </summary>
+	void HandlePurchaseFinished(UM_PurchaseResult result) {
+		if (result.isSuccess) { PurchaseSuccsseCallBack(); } else { PurchaseErrorCallBack(); }
 	}
 
     #region purchase reward

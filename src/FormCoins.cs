@@ -259,6 +259,7 @@ public class FormCoins : FormBase
     public void CallBackWatchVideoBean()
     {
         txt_beans.text = "" + Utils.ConvertToMoneyString(CountBeans.ToString());
+        popInfor.Open();
         popInfor.strInfor = "Congratulations!\n You have received +1 bean";
         unbiasedTimerEnd_WatchVideo_Beans = UnbiasedTime.Instance.Now().AddSeconds(CC_Interface.Current.timeShopBeans);
         timeRemainingVideo_Beans = unbiasedTimerEnd_WatchVideo_Beans - UnbiasedTime.Instance.Now();

@@ -62,6 +62,7 @@ public class FormLuckyWheel : FormBase {
     /// </summary>
     public void Reward(int id)
     {
+        ConfigManager.instance.SpinWheelFree++;
         switch (id)
         {
             case 0:

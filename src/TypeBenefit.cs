@@ -15,8 +15,7 @@ public class TypeBenefit : MonoBehaviour
         JsonData json = JsonMapper.ToObject(text);
         //getDataNHom
         JsonData datVip = json["vip"][idVip]["benefit"][idBenefit];
-        // The id is parsed from the benefit object's own string form, not from a field.
-        vi.IdBenefit = Utils.GetInt(datVip.ToString());
+        vi.IdBenefit = Utils.GetInt(datVip["id"].ToString());
         vi.typeBenefit = Utils.GetInt(datVip["typebenifit"].ToString());
         vi.valueGift = Utils.GetInt(datVip["valuegift"].ToString());
 

@@ -18,7 +18,7 @@ public class TypeMission : MonoBehaviour
         JsonData json = JsonMapper.ToObject(text);
         //getDataNHom
         JsonData datVip = json["vip"][idVip]["mission"][idMission];
-        vi.IdMission = Utils.GetInt(datVip.ToString());
+        vi.IdMission = Utils.GetInt(datVip["id"].ToString());
         vi.typeMission = Utils.GetInt(datVip["typemission"].ToString());
         vi.valueMax = Utils.GetInt(datVip["valuemax"].ToString());
         // valueCurrent from the file is stored but not used; progress comes from missionVip below.

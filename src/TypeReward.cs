@@ -17,7 +17,7 @@ public class TypeReward : MonoBehaviour
         JsonData json = JsonMapper.ToObject(text);
         //getDataNHom
         JsonData datVip = json["vip"][idVip]["reward"][idReward];
-        vr.idReward = Utils.GetInt(datVip.ToString());
+        vr.idReward = Utils.GetInt(datVip["id"].ToString());
         vr.typeReward = Utils.GetInt(datVip["typereward"].ToString());
         vr.valueGift = Utils.GetInt(datVip["valuegift"].ToString());
 

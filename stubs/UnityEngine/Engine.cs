@@ -417,7 +417,8 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (var child in go.transform.children.ToList()) DestroyNow(child.go);
-                foreach (var c in go.components.ToList()) DestroyNow(c);
+                foreach (var c in go.components.Where(c => !(c is Transform)).ToList()) DestroyNow(c);
+                go.transform.destroyed = true;
                 if (go.transform.parent_ != null) go.transform.parent_.children.Remove(go.transform);
                 go.destroyed = true;
                 objects.Remove(go);
@@ -573,6 +574,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>A press on a collider sends OnMouseDown to its object, the newest collider first.</summary>
+        static void MouseDown()
+        {
+            var cam = Camera.main;
+            if (cam == null) return;
+            var p = cam.ScreenToWorldPoint(Input.mousePosition);
+            var hit = components.Where(c => !c.destroyed && c.go.activeInHierarchy
+                    && (c is Collider c3 && c3.enabled_ && c3.bounds.Contains(p) || c is Collider2D c2 && c2.enabled_ && c2.bounds.Contains(p)))
+                .LastOrDefault();
+            if (hit != null) SendMessage(hit.go, "OnMouseDown", null, false);
+        }
+
         internal static IEnumerable<Collider> Colliders3D()
         {
             return components.OfType<Collider>().Where(c => !c.destroyed && c.enabled_ && c.go.activeInHierarchy).ToList();
@@ -590,6 +603,7 @@ namespace UnityEngine
             foreach (var c in live)
                 if (!c.started && c.live && !c.destroyed) { c.started = true; Call(c, "Start"); }
             Each(live, "FixedUpdate");
+            if (Input.GetMouseButtonDown(0)) MouseDown();
             RunPhysics();
             Each(live, "Update");
             RunRoutines(false);
