@@ -38,6 +38,14 @@ public static partial class Scenes
         shop.lstCostVegeta = Enumerable.Range(0, 21).Select(i => 1500 * i).ToArray();
         shop.obj_Charpanel = Obj("obj_Charpanel", shop.transform);
         var carousel = Obj("carousel", shop.obj_Charpanel.transform);
+        foreach (var id in new[] { "Next", "Prev" })
+        {
+            var tween = carousel.AddComponent<DG.Tweening.DOTweenAnimation>();
+            tween.id = id;
+            tween.onStart.AddListener(shop.IsMove);
+            tween.onComplete.AddListener(shop.CompleteMove);
+            Set(shop, "tweenChar", tween);
+        }
         Obj("center", carousel.transform);
         for (int i = 0; i < 2; i++)
         {
@@ -87,6 +95,9 @@ public static partial class Scenes
             if (form != ui.formHome && form != ui.formLoadingGame) Close(form);
         foreach (var popup in ui.GetComponentsInChildren<PopupBase>(true))
             popup.gameObject.SetActive(false);
+        foreach (var off in new[] { ui.formHome.notifi_daily, ui.formHome.notifi_archivement, ui.formHome.pn_runSetting,
+            ui.formHome.img_FakeBack.gameObject, ui.obj_panelIAP, ui.img_light })
+            off.SetActive(false);
         var wheel = ui.miniController;
         wheel.onPlaying.AddListener(ui.formluckyWheel.IsPlaying);
         wheel.onReward.AddListener(ui.formluckyWheel.Reward);

@@ -46,6 +46,13 @@ public static partial class Scenes
         }
     }
 
+    /// <summary>Sets a private serialized field, as the scene file would.</summary>
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)
+            .SetValue(target, value);
+    }
+
     static void Close(FormBase form)
     {
         form.cgForm.alpha = 0;

@@ -270,12 +270,13 @@ public class FormShopHeroes : FormBase {
 				PlayerPrefs.GetInt ("tutorial_buyheroes", 2);
 		}
 		// This tutorial branch runs only while the tutorial flag is 1, hero 1 is below level 2,
-		// and there are at least 2000 coins. It preselects level 2 and opens tutorial step 2.
+		// and there are at least 2000 coins. It preselects level LvChar + 2, the one HandlerBuy
+		// accepts, and opens tutorial step 2.
 		if (PlayerPrefs.GetInt("tutorial_buyheroes", 0) == 1 && configManager.IndexHero == 1 &&  configManager.LvChar < 2 && configManager.Gold >= 2000)
 		{
-			scroll.GoToIndex (3);
-				levelTransform = 2;
-				SetInforTransform(2);
+			scroll.GoToIndex (configManager.LvChar + 1);
+				levelTransform = configManager.LvChar + 2;
+				SetInforTransform(configManager.LvChar + 2);
 				UIManager.instance.formTut.idTut = 2;
 				UIManager.instance.formTut.Open ();
 		}
