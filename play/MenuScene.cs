@@ -11,9 +11,11 @@ public static partial class Scenes
         Add<MissionVIP>("MissionVIP");
         Add<ConfigManager>("ConfigManager");
         var keep = Add<CC_KeepObjects>("CC_KeepObjects");
-        var cc = Add<CC_Interface>("CC_Interface", keep.transform);
+        var cc = keep.gameObject.AddComponent<CC_Interface>();
         cc.timeToWatchSpin = cc.timeToWatchFree = cc.timeShopCoin = cc.timeShopBeans = cc.timePlay = 300;
-        Add<CC_Ad>("CC_Ad", keep.transform);
+        cc.linkApp.Add("https://example.com/more-games");
+        cc.linkIcon.Add("https://example.com/more-games/icon.png");
+        keep.gameObject.AddComponent<CC_Ad>();
         var sound = Add<SoundOnMenu>("SoundOnMenu");
         sound.gameObject.AddComponent<AudioSource>();
         var cam = Add<Camera>("Main Camera");
@@ -78,14 +80,7 @@ public static partial class Scenes
             for (int g = 12; g < 15; g++) Children(item.transform.GetChild(g), "tt");
             Children(item.transform.GetChild(3), "t");
         }
-        var daily = Add<FormDailyReward>("FormDailyReward", canvas);
-        daily.lstItems = Obj("lstItems", daily.transform);
-        for (int i = 0; i < 9; i++)
-        {
-            var row = Obj("daily" + i, daily.lstItems.transform);
-            Children(row.transform, "oitotoo");
-            Children(row.transform.GetChild(3), "tb");
-        }
+        DailyRows(Add<FormDailyReward>("FormDailyReward", canvas));
     }
 
     static void WireMenu()

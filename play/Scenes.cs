@@ -12,6 +12,8 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Menu", BuildMenu, WireMenu);
+        Engine.RegisterScene("GamePlay", BuildGamePlay, WireGamePlay);
+        RegisterAnimations();
     }
 
     static GameObject Obj(string name, Transform parent = null)

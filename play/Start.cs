@@ -115,6 +115,8 @@ public class Start
             output("popup: " + p.GetType().Name);
         foreach (var t in Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)))
             output(Path(t.transform) + ": " + t.text.Replace("\n", " "));
+        foreach (var bar in Object.FindObjectsOfType<Image>().Where(i => i.type == Image.Type.Filled))
+            output(Path(bar.transform) + ": " + Mathf.RoundToInt(bar.fillAmount * 100) + "%");
     }
 
     static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }

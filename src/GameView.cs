@@ -172,6 +172,7 @@ public class GameView : cfxNotificationIntegratedReceiver
     }
     public void GameStart()
     {
+        GetManager();
         // IndexHero 1 maps to character 0 and IndexHero 2 maps to character 2. Any other value
         // creates no player, and playerView below stays unset.
         switch (configManager.IndexHero)
@@ -220,10 +221,8 @@ public class GameView : cfxNotificationIntegratedReceiver
                 // The collider comes on two seconds later, so the enemy cannot be hit while it
                 // moves into place.
                 StartCoroutine(DelayActiveCollider(enemyview));
-                // This moves this GameView's own gameObject, not the enemy view. The return value
-                // is not passed to StartCoroutine, so if MoveObjectTodir is a coroutine, as
-                // CreatePlayer uses it, this call does not run its body.
-                gameManager.MoveObjectTodir(gameObject, lstPosEnemy[enemyview.indexPosFirst], 2, 1);
+                // Walks the enemy in to its first position after two seconds.
+                StartCoroutine(gameManager.MoveObjectTodir(enemyview.gameObject, lstPosEnemy[enemyview.indexPosFirst], 2, 1));
                 // ID 19 got its pet in CreateLevel and only starts attacking now. Wave 1 pets
                 // start at load time.
                 if (enemyview.ID == 19)

@@ -83,7 +83,7 @@ namespace Spine
 
         void Tick(float dt, float unscaled)
         {
-            if (owner != null && owner.Equals(null)) { Engine.Tickers -= Tick; hooked = false; return; }
+            if ((object)owner != null && owner == null) { Engine.Tickers -= Tick; hooked = false; return; }
             if (current == null || owner != null && !owner.gameObject.activeInHierarchy) return;
             var entry = current;
             float scale = TimeScale * (owner is Unity.SkeletonAnimation sa ? sa.timeScale : 1f);

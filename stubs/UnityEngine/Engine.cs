@@ -299,7 +299,7 @@ namespace UnityEngine
             {
                 if (GameType(t) && lookup)
                 {
-                    var own = owner.go.GetComponent(t);
+                    var own = owner.go.GetComponent(t) ?? (prefab ? (Component)owner.transform.root.GetComponentsInChildren<Component>(true).FirstOrDefault(t.IsInstanceOfType) : null);
                     if (own != null) return own;
                     if (!prefab)
                     {
@@ -608,7 +608,12 @@ namespace UnityEngine
             Each(live, "Update");
             RunRoutines(false);
             RunInvokes();
-            Tickers?.Invoke(FrameTime * Time.timeScale, FrameTime);
+            if (Tickers != null)
+                foreach (Action<float, float> ticker in Tickers.GetInvocationList())
+                {
+                    try { ticker(FrameTime * Time.timeScale, FrameTime); }
+                    catch (Exception e) { LogException(e); }
+                }
             Each(live, "LateUpdate");
             RunRoutines(true);
             RunDestroys();

@@ -16,6 +16,7 @@ public class Session
 
     public Session(string prefsFile = null)
     {
+        UnityEngine.Random.Source = new System.Random(7);
         start = new Start(prefsFile, Output.Add);
     }
 
