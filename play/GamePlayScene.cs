@@ -7,8 +7,6 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static readonly string[] heroSkills = { "single", "multi", "special1", "special2", "special3" };
-
     /// <summary>The clips' lengths and events, as the missing animation assets hold them.</summary>
     static void RegisterAnimations()
     {
@@ -57,10 +55,27 @@ public static partial class Scenes
         gameView.lstPosEnemy = new[] { new Vector3(4, 2, 0), new Vector3(5, 0, 0), new Vector3(4, -2, 0) };
         gameView.xMin = -8; gameView.xMax = 2;
         gameView.lstHeroes_Pre = Enumerable.Range(0, 3).Select(Hero).ToArray();
-        actionSkill.lstSkillKidGoku = heroSkills.Select((s, i) => Skill("kid_" + s, SkillTag(i))).ToArray();
-        actionSkill.lstSkillSongoku = heroSkills.Select((s, i) => Skill("songoku_" + s, SkillTag(i))).ToArray();
-        actionSkill.lstSkillVegeta = heroSkills.Concat(new[] { "final" }).Select((s, i) => Skill("vegeta_" + s, SkillTag(i))).ToArray();
-        actionSkill.lstSkillEnemy1 = new[] { "enemy_skillsingle", "enemy_skillmulti", "enemy_skillspecial" }.Select(t => EnemySkill(t)).ToArray();
+        actionSkill.lstSkillKidGoku = HeroSkills("kid", false);
+        actionSkill.lstSkillSongoku = HeroSkills("songoku", true);
+        actionSkill.lstSkillVegeta = HeroSkills("vegeta", false).Concat(new[] { Engine.Prefab("vegeta_final_burst", go => { }) }).ToArray();
+        actionSkill.lstSkillEnemy1 = new[]
+        {
+            EnemySkill("enemy_skillsingle", go => Set(go.AddComponent<WaveLinearShot>(), "MoveSpeed", 10f)),
+            EnemySkill("enemy_skillmulti", go => Set(go.AddComponent<MoveLinearShot>(), "moveSpeed", 10f)),
+            EnemySkill("enemy_skillspecial", go => go.AddComponent<SkillTarget>().timeBasic = 0.08f),
+        };
+        actionSkill.pet_Dragon = Engine.Prefab("pet_Dragon", go =>
+        {
+            var pet = go.AddComponent<PetAction>();
+            pet.str_Attack = "attack";
+            pet.str_Idle = "idle";
+            Set(pet, "_timesAttack", 3f);
+            Set(pet, "_timeRepeatAttack", 2f);
+            Set(pet, "_timeDestroySkill", 1.5f);
+            Set(pet, "idSkill", 2);
+            Set(pet, "anim", go.AddComponent<Animator>());
+            Set(pet, "audioSource", go.AddComponent<AudioSource>());
+        });
         foreach (var name in EnemyNames())
         {
             string path = "Pre_Enemy/" + name;
@@ -87,8 +102,14 @@ public static partial class Scenes
         title.m_TitleStart = Add<Animator>("m_TitleStart", title.transform);
         title.m_TitleStart.gameObject.AddComponent<AnimEvent>();
         Add<ButtonManager>("ButtonManager", canvas);
-        Add<PetController>("PetController", canvas);
-        Add<RandomInsCoin>("RandomInsCoin");
+        var pet = Add<PetController>("PetController", canvas);
+        pet.lstItem = new[] { "item_rgmana", "item_rghealth", "item_rgall", "item_khien" }.Select(Item).ToArray();
+        pet.handPos = Obj("handPos", pet.transform);
+        pet.handPos.transform.position = new Vector3(6, 3, 0);
+        var coin = Add<RandomInsCoin>("RandomInsCoin");
+        coin.obj_Coin = Item("item_rgcoin");
+        coin.pos = Obj("pos", coin.transform);
+        coin.pos.transform.position = new Vector3(10, 0, 0);
         var background = Add<BackgroundManager>("BackgroundManager");
         Set(background, "currentActiveCam", cam);
         background.speed = 800;
@@ -124,9 +145,14 @@ public static partial class Scenes
             popup.gameObject.SetActive(false);
     }
 
-    static string SkillTag(int i)
+    /// <summary>An item the hero picks up by touching it.</summary>
+    static GameObject Item(string tag)
     {
-        return new[] { "player_skillsingle", "player_skillMuti", "player_skillspecial1", "player_skillspecial2", "player_skillspecial3", "player_skillspecial3" }[i];
+        return Engine.Prefab(tag, go =>
+        {
+            go.tag = tag;
+            go.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
+        });
     }
 
     static string[] EnemyNames()
@@ -135,36 +161,85 @@ public static partial class Scenes
         return Enumerable.Range(0, data["levelEnemy"].Count).Select(i => data["levelEnemy"][i]["name"].ToString()).ToArray();
     }
 
-    /// <summary>A hero's shot: it flies right and deals the damage ActionSkill hands it.</summary>
-    static GameObject Skill(string name, string tag)
+    /// <summary>
+    /// A hero's five skills in ActionSkill's order: special 1 (a beam), single and multi shots,
+    /// special 2 (a ki blast on child 2) and the final (a dragon).
+    /// </summary>
+    static GameObject[] HeroSkills(string hero, bool pooledSingle)
+    {
+        var beam = Engine.Prefab(hero + "_special1", go =>
+        {
+            go.tag = "player_skillspecial1";
+            var box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(2, 1);
+            go.AddComponent<Kamehameha>().boxColl = box;
+            Engine.PrefabChild(go, "glow");
+            var line = Engine.PrefabChild(go, "line").AddComponent<LineRenderer>();
+            line.startWidth = line.endWidth = 1;
+        });
+        var single = Shot(hero + "_single", "player_skillsingle", pooledSingle, go =>
+        {
+            if (pooledSingle) go.AddComponent<SkillSingleNew>().Speed = 10;
+            else
+            {
+                var shot = go.AddComponent<WaveLinearShot>();
+                shot.isPlayer = true;
+                Set(shot, "MoveSpeed", 12f);
+            }
+        });
+        var multi = Shot(hero + "_multi", "player_skillMuti", true, go =>
+        {
+            var wave = go.AddComponent<SinWaveShot>();
+            wave.magnitude = 0.5f;
+            wave.MoveSpeed = 12;
+        });
+        var special2 = Engine.Prefab(hero + "_special2", go =>
+        {
+            Engine.PrefabChild(go, "glow");
+            Engine.PrefabChild(go, "core");
+            var ball = Engine.PrefabChild(go, "ball");
+            ball.tag = "player_skillspecial2";
+            ball.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
+            ball.AddComponent<KiBlastSkill>().maxScale = 1.5f;
+        });
+        var final = Engine.Prefab(hero + "_final", go =>
+        {
+            go.tag = "player_skillspecial3";
+            go.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+            go.AddComponent<DragonSkillShot>();
+        });
+        return new[] { beam, single, multi, special2, final };
+    }
+
+    static GameObject Shot(string name, string tag, bool pooled, System.Action<GameObject> mover)
     {
         return Engine.Prefab(name, go =>
         {
             go.tag = tag;
             go.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.5f);
             go.AddComponent<InforDameSkill>().isForPlayer = true;
-            var shot = go.AddComponent<WaveLinearShot>();
-            shot.isPlayer = true;
-            Set(shot, "MoveSpeed", 10f);
-            go.AddComponent<SkillCollisioControl>();
+            go.AddComponent<SkillCollisioControl>().isPooling = pooled;
+            Engine.PrefabChild(go, "glow");
+            Engine.PrefabChild(go, "trail");
+            mover(go);
         });
     }
 
-    /// <summary>An enemy's shot: it flies left at the hero.</summary>
-    static GameObject EnemySkill(string tag)
+    /// <summary>An enemy's shot, flying at the hero.</summary>
+    static GameObject EnemySkill(string tag, System.Action<GameObject> mover)
     {
         return Engine.Prefab(tag, go =>
         {
             go.tag = tag;
             go.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.5f);
             go.AddComponent<InforDameSkill>();
-            Set(go.AddComponent<WaveLinearShot>(), "MoveSpeed", 10f);
+            mover(go);
         });
     }
 
     static GameObject Hero(int id)
     {
-        return Engine.Prefab("Hero" + id, go =>
+        var hero = Engine.Prefab("Hero" + id, go =>
         {
             go.tag = "Player";
             var capsule = go.AddComponent<CapsuleCollider2D>();
@@ -174,7 +249,10 @@ public static partial class Scenes
             view.capsulecoll = capsule;
             view.speed_Move = 2;
             view.handlerPlayer = go.AddComponent<HandlerPlayer>();
-            Engine.PrefabChild(go, "shield").AddComponent<ShieldCollision>();
+            view.eff_khienbaove = Engine.PrefabChild(go, "eff_khienbaove");
+            view.eff_khienbaove.AddComponent<ShieldCollision>();
+            view.eff_khienbaove.AddComponent<CircleCollider2D>().radius = 1.5f;
+            view.eff_khienbaove.SetActive(false);
             foreach (var part in new[] { "coll_HandL", "coll_HandR", "coll_LegL", "collLegR" })
             {
                 var coll = Engine.PrefabChild(go, part);
@@ -186,7 +264,15 @@ public static partial class Scenes
             view.coll_HandR = go.transform.GetChild(2).gameObject;
             view.coll_LegL = go.transform.GetChild(3).gameObject;
             view.collLegR = go.transform.GetChild(4).gameObject;
+            foreach (var eff in new[] { "eff_VanNC", "eff_TuSkill", "eff_HandL", "eff_HandR", "eff_lighting" })
+            {
+                var off = Engine.PrefabChild(go, eff);
+                off.SetActive(false);
+                typeof(PlayerView).GetField(eff).SetValue(view, off);
+            }
         });
+        hero.GetComponent<PlayerView>().skill = null;
+        return hero;
     }
 
     static GameObject EnemyPrefab(string name)

@@ -259,6 +259,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
                 gameView.HealthEnemy = 0;
                 heath = 0;
             }
+            sendNotification("changehealthEnemy");
             // After the zeroing above, this subtraction can push health negative; the display
             // value is computed first, and the clamp to zero comes afterwards.
             heath -= dame;

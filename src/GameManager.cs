@@ -203,7 +203,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
         int start = configManager.Gold;
         configManager.Gold += coins;
 
-        StartCoroutine(IEIncCoins(coins, start, txt_Gold, 0.1f));
+        StartCoroutine(IEIncCoins(configManager.Gold, start, txt_Gold, 0.1f));
     }
 
     public void SetPercentBoss()
@@ -392,7 +392,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
         formSaveMe.Close();
 
         gameView.Health = gameView.MaxHealth;
-        gameView.Mana = gameView.MaxHealth;
+        gameView.Mana = gameView.MaxManaPL;
 
         sendNotification("changehealth");
         sendNotification("changemana");

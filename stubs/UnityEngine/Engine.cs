@@ -206,7 +206,7 @@ namespace UnityEngine
 
         public static void LogException(Exception e)
         {
-            var frame = (e.StackTrace ?? "").Split('\n').FirstOrDefault()?.Trim();
+            var frame = string.Join(" < ", (e.StackTrace ?? "").Split(new[] { "\n" }, StringSplitOptions.None).Take(3).Select(l => l.Trim()));
             Debug.LogError(e.GetType().Name + ": " + e.Message + " " + frame);
         }
 

@@ -423,7 +423,7 @@ namespace UnityEngine
             {
                 var s = transform.lossyScale;
                 var size = new Vector3(Math.Abs(Size.x * s.x), Math.Abs(Size.y * s.y), 1);
-                return new Bounds(transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0), size);
+                return new Bounds(transform.position + transform.rotation * new Vector3(offset.x * s.x, offset.y * s.y, 0), size);
             }
         }
     }
