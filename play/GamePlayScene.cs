@@ -52,7 +52,7 @@ public static partial class Scenes
         manager.AddComponent<HealthEnemyManager>();
         gameManager.countPercent_HealthEN = 10;
         gameView.cam = cam;
-        gameView.lstPosEnemy = new[] { new Vector3(4, 2, 0), new Vector3(5, 0, 0), new Vector3(4, -2, 0) };
+        gameView.lstPosEnemy = new[] { new Vector3(4, 1, 0), new Vector3(5, 0, 0), new Vector3(4, -1, 0) };
         gameView.xMin = -8; gameView.xMax = 2;
         gameView.lstHeroes_Pre = Enumerable.Range(0, 3).Select(Hero).ToArray();
         actionSkill.lstSkillKidGoku = HeroSkills("kid", false);
@@ -139,6 +139,16 @@ public static partial class Scenes
         foreach (var bar in new[] { infor.img_HealthPL, infor.img_HealthEn, infor.img_ManaPL, infor.img_ManaEn })
             bar.type = Image.Type.Filled;
         infor.img_HealthPL.fillAmount = infor.img_ManaPL.fillAmount = 0;
+        gameManager.formSaveMe.gold_Add = 2;
+        gameManager.formSaveMe.txt_NotEnoughCoins.AddComponent<Animator>();
+        var buttons = gameManager.btnManager;
+        var skillButtons = new ButtonSkillBase[] { buttons.btn_SpecialSkill_1, buttons.btn_SingleSkill, buttons.btn_SkillMulti,
+            buttons.btn_SpecialSkill_2, buttons.btn_AtkMelee, buttons.btn_Transform, buttons.btn_SpecialFinal };
+        for (int i = 0; i < skillButtons.Length; i++)
+        {
+            skillButtons[i].indexSkill = i + 1;
+            skillButtons[i].isActived = i != 3 && i != 6;
+        }
         foreach (var form in Object.FindObjectsOfType<FormBase>())
             if (form != gameManager.formLoadingGame) Close(form);
         foreach (var popup in Object.FindObjectsOfType<PopupBase>())
@@ -257,7 +267,9 @@ public static partial class Scenes
             {
                 var coll = Engine.PrefabChild(go, part);
                 coll.tag = "player_atkMelee";
-                coll.AddComponent<BoxCollider2D>();
+                var box = coll.AddComponent<BoxCollider2D>();
+                box.size = new Vector2(2, 2);
+                box.offset = new Vector2(1, 0);
                 coll.SetActive(false);
             }
             view.coll_HandL = go.transform.GetChild(1).gameObject;

@@ -35,5 +35,16 @@ public class Session
         return line == null ? null : line.Substring(line.IndexOf(": ") + 2);
     }
 
+    /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
+    public bool Within(float seconds, System.Func<bool> condition)
+    {
+        for (float t = 0; t < seconds; t += Engine.FrameTime)
+        {
+            if (condition()) return true;
+            Engine.Frame();
+        }
+        return condition();
+    }
+
     public T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
 }
