@@ -28,7 +28,7 @@ public static partial class Scenes
         Spine.SpineAnimations.Register("skill_melee_3", 0.4f, (0.35f, "to_idle"));
         Spine.SpineAnimations.Register("transform", 1f, (0.5f, "transform"), (0.95f, "to_idle"));
         Spine.SpineAnimations.Register("block", 0.5f, (0.45f, "to_idle"));
-        Spine.SpineAnimations.Register("tu_skill_3", 1f, (0.9f, "to_regenhealth"));
+        Spine.SpineAnimations.Register("tu_skill_3", 1f, (0.3f, "to_regenhealth"));
         Spine.SpineAnimations.Register("nem_dau", 1f, (0.5f, "attack_1"), (0.95f, "idle"));
     }
 

@@ -160,3 +160,61 @@ public class FightMoveTests
         Assert.True(view.isChangeMap);
     }
 }
+
+public class FightEnemyAndItemTests
+{
+    [Fact]
+    public void EnemyCastsHealItAndItsShotsStopAtTheShield()
+    {
+        var game = FightTests.Fight();
+        var view = GameView.instance;
+        var enemy = view.obj_LstEnemy.GetComponentsInChildren<EnemyView>()[0];
+        enemy.heath -= 50;
+        float wounded = enemy.heath;
+        Assert.True(game.Within(30, () => enemy.heath > wounded));
+        Assert.True(enemy.heath <= wounded + enemy.enemy.lstSkill[0].coreSkill.Dame);
+
+        var item = Object.Instantiate(GameManager.instance.petController.lstItem[3], view.thePlayer.transform.position, Quaternion.identity);
+        game.Run("wait 0.2");
+        Assert.True(item == null);
+        Assert.True(view.playerView.isShield);
+        float health = view.Health;
+        game.Run("wait 14");
+        Assert.Equal(health, view.Health);
+        game.Run("wait 10");
+        Assert.False(view.playerView.isShield);
+    }
+
+    [Fact]
+    public void PickedUpItemsRefillManaHealthAndGold()
+    {
+        var game = FightTests.Fight();
+        var view = GameView.instance;
+        var manager = GameManager.instance;
+        view.Health = view.Mana = 10;
+        var hero = view.thePlayer.transform.position;
+        Object.Instantiate(manager.petController.lstItem[0], hero, Quaternion.identity);
+        game.Run("wait 0.1");
+        Assert.Equal(view.MaxManaPL, view.Mana);
+        Object.Instantiate(manager.petController.lstItem[1], hero, Quaternion.identity);
+        game.Run("wait 0.1");
+        Assert.Equal(view.MaxHealth, view.Health);
+        view.Health = view.Mana = 10;
+        Object.Instantiate(manager.petController.lstItem[2], hero, Quaternion.identity);
+        game.Run("wait 0.1");
+        Assert.Equal(view.MaxHealth, view.Health);
+        Assert.Equal(view.MaxManaPL, view.Mana);
+        Object.Instantiate(Object.FindObjectOfType<RandomInsCoin>().obj_Coin, hero, Quaternion.identity);
+        game.Run("wait 4");
+        Assert.Equal(530, ConfigManager.instance.Gold);
+        Assert.Equal("530", game.Shown("GameManager/txt_Gold"));
+    }
+
+    [Fact]
+    public void ThePetAndTheCoinDropThrowItemsIntoTheFight()
+    {
+        var game = FightTests.Fight();
+        var thrown = new[] { "item_rgmana", "item_rghealth", "item_rgall", "item_khien", "item_rgcoin" };
+        Assert.True(game.Within(40, () => Object.FindObjectsOfType<Collider2D>().Count(c => thrown.Contains(c.tag)) >= 2));
+    }
+}
