@@ -13,6 +13,10 @@ public static partial class Scenes
         var keep = Add<CC_KeepObjects>("CC_KeepObjects");
         var cc = keep.gameObject.AddComponent<CC_Interface>();
         cc.timeToWatchSpin = cc.timeToWatchFree = cc.timeShopCoin = cc.timeShopBeans = cc.timePlay = 300;
+        cc.PushEnable = 1;
+        cc.nameAppPush = "Another Fight";
+        cc.linkAppPush = "https://example.com/another-fight";
+        cc.linkIconPush = "https://example.com/another-fight/icon.png";
         cc.linkApp.Add("https://example.com/more-games");
         cc.linkIcon.Add("https://example.com/more-games/icon.png");
         keep.gameObject.AddComponent<CC_Ad>();

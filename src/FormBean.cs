@@ -27,5 +27,6 @@ public class FormBean : FormBase
 
     public void WatchVideo()
     {
+        CC_Interface.Current.ShowVideoAd(4);
     }
 }

@@ -218,3 +218,161 @@ public class FightEnemyAndItemTests
         Assert.True(game.Within(40, () => Object.FindObjectsOfType<Collider2D>().Count(c => thrown.Contains(c.tag)) >= 2));
     }
 }
+
+public class FightEndTests
+{
+    /// <summary>The fight at a saved level, after the shop tutorial, so a win pays its plain reward.</summary>
+    static Session FightAt(int level, int matches = 0)
+    {
+        var game = new Session();
+        PlayerPrefs.SetInt("levelCurrent0", level);
+        PlayerPrefs.SetInt("levelmax1", level);
+        PlayerPrefs.SetInt("countmatch", matches);
+        PlayerPrefs.SetInt("tutorial_buyheroes", 2);
+        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
+        return game;
+    }
+
+    static void Win(Session game)
+    {
+        var view = GameView.instance;
+        for (int i = 0; i < 60 && !GameManager.instance.isEndGame; i++)
+        {
+            view.Mana = view.MaxManaPL;
+            view.Health = view.MaxHealth;
+            game.Run("call GameView.OnClickSkill 1", "wait 2.5");
+        }
+    }
+
+    [Fact]
+    public void ClearingEveryWaveWinsTheLevelAndPaysItsReward()
+    {
+        var game = FightAt(6, 2);
+        var view = GameView.instance;
+        Assert.Equal(2, view.MaxWave);
+        Win(game);
+        Assert.Equal(2, view.WaveCurrent);
+        Assert.True(GameManager.instance.isWin);
+        Assert.Equal(1, GameManager.instance.formTitle.idTitle);
+        game.Run("wait 4");
+        var end = GameManager.instance.formEndGame;
+        Assert.True(end.isOpened);
+        Assert.Equal(7, ConfigManager.instance.LevelCurrent);
+        Assert.Equal("7", end.txt_Level.text);
+        int reward = int.Parse(end.txt_GoldEarns.text) + int.Parse(end.txt_GoldLevel.text);
+        Assert.Equal(30 * 7, int.Parse(end.txt_GoldLevel.text));
+        Assert.Equal(500 + reward, ConfigManager.instance.Gold);
+        Assert.Equal(Core.Util.Utils.ConvertToMoneyString(reward.ToString()), end.txt_GoldTotal.text);
+        Assert.True(GameManager.instance.formUnlockVegeta.isOpened);
+        Assert.Equal(1, Core.Model.DataManager.GetUnlockTransform(2));
+        Assert.True(GameManager.instance.formDownload.isOpened);
+        Assert.Equal(1, AchievementData.instance.lst[0].IsRevaled);
+        game.Run("call FormEndGame.WatchVideo", "wait 3");
+        Assert.Equal(500 + 2 * reward, ConfigManager.instance.Gold);
+    }
+
+    [Fact]
+    public void TheFirstWinOpensTheShopTutorial()
+    {
+        var game = new Session();
+        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
+        Win(game);
+        game.Run("wait 4");
+        Assert.Equal(1, PlayerPrefs.GetInt("tutorial_buyheroes"));
+        Assert.True(GameManager.instance.formTuts.isOpened);
+        Assert.Equal(2500, ConfigManager.instance.Gold);
+    }
+
+    [Fact]
+    public void ALossOffersARevivalForGemsOrAVideoThenEndsTheMatch()
+    {
+        var game = FightAt(5);
+        var view = GameView.instance;
+        var manager = GameManager.instance;
+        view.playerView.TakeDamage(5000, Vector2.zero, false);
+        game.Run("wait 3");
+        Assert.True(manager.formSaveMe.isOpened);
+        Assert.False(view.thePlayer.activeSelf);
+        game.Run("call FormSaveMe.BtnWatchVideo", "wait 3");
+        Assert.Equal("Respawn now! Are you ready?", manager.popupInfor.strInfor);
+        game.Run("call PopupInfor.OnClickOk", "wait 1.5");
+        Assert.True(view.thePlayer.activeSelf);
+        Assert.Equal(view.MaxHealth, view.Health);
+        Assert.Equal(view.MaxManaPL, view.Mana);
+
+        ConfigManager.instance.Gem = 4;
+        view.playerView.TakeDamage(5000, Vector2.zero, false);
+        game.Run("wait 3", "call FormSaveMe.BtnBuyReborn", "wait 1.5");
+        Assert.Equal(0, ConfigManager.instance.Gem);
+        Assert.True(view.thePlayer.activeSelf);
+
+        view.playerView.TakeDamage(5000, Vector2.zero, false);
+        game.Run("wait 3", "call FormSaveMe.BtnBuyReborn", "wait 1");
+        Assert.True(manager.formShops.isOpened);
+        Assert.True(manager.formSaveMe.pauseRun);
+        manager.formSaveMe.pauseRun = false;
+        game.Run("wait 14");
+        Assert.Equal(2, manager.formTitle.idTitle);
+        Assert.True(manager.formEndGame.isOpened);
+        Assert.Equal(3, ConfigManager.instance.LevelCurrent);
+        Assert.Equal(5, ConfigManager.instance.LevelPre);
+        Assert.Equal(500, ConfigManager.instance.Gold);
+    }
+
+    [Fact]
+    public void EachExitReturnsToItsMenuScreenWithTheNewGoldAndLevel()
+    {
+        foreach (var exit in new[] { "BackHome", "BackMap", "BackShop" })
+        {
+            var game = FightAt(0);
+            Win(game);
+            game.Run("wait 4", "call FormEndGame." + exit, "wait 4");
+            Assert.Equal("Menu", Engine.CurrentScene);
+            var ui = UIManager.instance;
+            var open = exit == "BackHome" ? (FormBase)ui.formHome : exit == "BackMap" ? ui.formStoryPlay : ui.formShop;
+            Assert.True(open.isOpened, exit);
+            Assert.Equal(1, ConfigManager.instance.LevelCurrent);
+            Assert.True(ConfigManager.instance.Gold > 500);
+            game.Run("call UIManager.OpenShopCoins", "wait 1");
+            Assert.Equal(Core.Util.Utils.ConvertToMoneyString(ConfigManager.instance.Gold.ToString()), game.Shown("FormCoins/txt_gold"));
+        }
+    }
+}
+
+public class FightFormTests
+{
+    [Fact]
+    public void TheFightsTutorialsAndPopupsDoTheirPart()
+    {
+        var game = FightTests.Fight();
+        var view = GameView.instance;
+        var manager = GameManager.instance;
+        PlayerPrefs.SetInt("tutorial_atkmelee", 1);
+        view.Mana = 0;
+        game.Run("call ButtonSpecialSkill1.HandlerSkill", "wait 1");
+        Assert.True(manager.formTuts.isOpened);
+        Assert.Equal(0, manager.formTuts.idTut);
+        Assert.True(manager.formTuts.btnTransform.gameObject.activeSelf);
+        game.Run("call ButtonTransform.HandlerSkill", "wait 1");
+        Assert.False(manager.formTuts.isOpened);
+        Assert.False(view.isChangeMap);
+
+        game.Run("wait 3");
+        manager.formBean.Open();
+        Assert.True(view.isChangeMap);
+        view.Mana = 0;
+        game.Run("call FormBean.WatchVideo", "wait 3");
+        Assert.Equal(view.MaxManaPL, view.Mana);
+        Assert.False(manager.formBean.isOpened);
+        Assert.False(view.isChangeMap);
+
+        manager.formDownload.Open();
+        game.Run("wait 1", "call FormDownload.OnclickDownload");
+        Assert.Equal(500 + CC_Interface.Current.DownloadRewardCoins, ConfigManager.instance.Gold);
+        Assert.Equal(1, PlayerPrefs.GetInt("push"));
+        manager.formRate.Open();
+        game.Run("wait 1", "call FormRate.RateIt", "wait 1");
+        Assert.Equal(1, PlayerPrefs.GetInt("rated"));
+        Assert.False(manager.formRate.isOpened);
+    }
+}
