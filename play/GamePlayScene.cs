@@ -57,13 +57,34 @@ public static partial class Scenes
         gameView.lstHeroes_Pre = Enumerable.Range(0, 3).Select(Hero).ToArray();
         actionSkill.lstSkillKidGoku = HeroSkills("kid", false);
         actionSkill.lstSkillSongoku = HeroSkills("songoku", true);
-        actionSkill.lstSkillVegeta = HeroSkills("vegeta", false).Concat(new[] { Engine.Prefab("vegeta_final_burst", go => { }) }).ToArray();
+        actionSkill.lstSkillVegeta = HeroSkills("vegeta", false).Concat(new GameObject[1]).ToArray();
         actionSkill.lstSkillEnemy1 = new[]
         {
             EnemySkill("enemy_skillsingle", go => Set(go.AddComponent<WaveLinearShot>(), "MoveSpeed", 10f)),
             EnemySkill("enemy_skillmulti", go => Set(go.AddComponent<MoveLinearShot>(), "moveSpeed", 10f)),
-            EnemySkill("enemy_skillspecial", go => go.AddComponent<SkillTarget>().timeBasic = 0.08f),
+            EnemySkill("enemy_skillspecial", go =>
+            {
+                go.AddComponent<SkillTarget>().timeBasic = 0.08f;
+                go.AddComponent<RotationEffect>();
+            }),
+            EnemySkill("enemy_skillspecial", go =>
+            {
+                var beam = go.AddComponent<Enemy_Special1>();
+                beam.boxColl = go.GetComponent<BoxCollider2D>();
+                beam.isTarget = true;
+                Engine.PrefabChild(go, "glow");
+                var line = Engine.PrefabChild(go, "line").AddComponent<LineRenderer>();
+                line.startWidth = line.endWidth = 1;
+                line.gameObject.AddComponent<LineBeamAnimator>().line = line;
+            }),
         };
+        actionSkill.lstSkillVegeta[5] = Engine.Prefab("vegeta_final_burst", go => go.AddComponent<SkillScale>());
+        actionSkill.eff_transformKid = Engine.Prefab("eff_transformKid", go =>
+        {
+            var wave = go.AddComponent<ShieldSkill>();
+            wave.spr = go.AddComponent<SpriteRenderer>();
+            wave.cir = go.AddComponent<CircleCollider2D>();
+        });
         actionSkill.pet_Dragon = Engine.Prefab("pet_Dragon", go =>
         {
             var pet = go.AddComponent<PetAction>();
@@ -155,13 +176,20 @@ public static partial class Scenes
             popup.gameObject.SetActive(false);
     }
 
-    /// <summary>An item the hero picks up by touching it.</summary>
+    /// <summary>An item the hero picks up by touching it; it spins as it flies.</summary>
     static GameObject Item(string tag)
     {
         return Engine.Prefab(tag, go =>
         {
             go.tag = tag;
             go.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
+            if (tag == "item_rgcoin") go.AddComponent<Rotate>();
+            else
+            {
+                var spin = go.AddComponent<RotationObject>();
+                spin.speedMore = 200;
+                spin.dir = 1;
+            }
         });
     }
 
@@ -255,6 +283,11 @@ public static partial class Scenes
             var capsule = go.AddComponent<CapsuleCollider2D>();
             capsule.size = new Vector2(1, 2);
             go.AddComponent<SkeletonAnimation>();
+            go.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+            go.AddComponent<PlayerHealth>();
+            var names = go.AddComponent<SpineController>();
+            names.idle = "idle_2";
+            names.transform = "transform";
             var view = go.AddComponent<PlayerView>();
             view.capsulecoll = capsule;
             view.speed_Move = 2;
@@ -292,6 +325,8 @@ public static partial class Scenes
         return Engine.Prefab(name, go =>
         {
             go.AddComponent<SkeletonAnimation>();
+            go.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+            Engine.PrefabChild(go, "hpBar").AddComponent<HPBar>().m_CurrentHpBar = Engine.PrefabChild(go, "hpBarFill").AddComponent<SpriteRenderer>();
             var capsule = go.AddComponent<CapsuleCollider2D>();
             capsule.size = new Vector2(1.5f, 2);
             capsule.enabled = false;

@@ -25,6 +25,15 @@ public static partial class Scenes
         var cam = Add<Camera>("Main Camera");
         cam.tag = "MainCamera";
         cam.gameObject.AddComponent<SetAspectRatio>().cam = cam;
+        cam.gameObject.AddComponent<CameraResize>();
+        Add<CheckLose>("CheckLose");
+        Add<CheckShowRemove>("CheckShowRemove");
+        Add<SoundStart>("SoundStart").gameObject.AddComponent<AudioSource>();
+        Add<SpriteManager>("SpriteManager");
+        Add<EffManager>("EffManager");
+        var reporter = Add<Reporter>("Reporter");
+        reporter.gameObject.AddComponent<ReporterGUI>();
+        reporter.gameObject.AddComponent<FPSDisplay>();
 
         var ui = Add<UIManager>("UIManager");
         var canvas = ui.transform;

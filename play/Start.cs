@@ -28,6 +28,8 @@ public class Start
         Spine.SpineAnimations.Clear();
         UnbiasedTime.Offset = TimeSpan.Zero;
         Debug.Output = output;
+        // There is no network here: web requests go to a closed port on this machine and fail at once.
+        System.Net.WebRequest.DefaultWebProxy = new System.Net.WebProxy("http://127.0.0.1:9");
         PlayerPrefs.UseFile(prefsFile);
         Scenes.Register();
         output("Loading scene Menu");

@@ -615,6 +615,7 @@ namespace UnityEngine
                     catch (Exception e) { LogException(e); }
                 }
             Each(live, "LateUpdate");
+            Each(live, "OnGUI");
             RunRoutines(true);
             RunDestroys();
             Input.EndFrame();

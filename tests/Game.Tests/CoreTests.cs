@@ -1,4 +1,9 @@
+using System.Collections.Generic;
+using Core.Network;
 using Core.Security;
+using Core.Util;
+using Core.View;
+using UnityEngine;
 using Xunit;
 
 public class CoreTests
@@ -8,5 +13,86 @@ public class CoreTests
     {
         // 'a' and 'b' move six places; '5' (index 57) wraps round to index 1, 'b'.
         Assert.Equal("g h-b", Cypher.getStringCypher("a b-5", 6));
+    }
+
+    [Fact]
+    public void NumbersAreFormattedAndParsedByTheFormsRules()
+    {
+        Assert.Equal("1.234.567", Utils.ConvertToMoneyString("1234567"));
+        Assert.Equal("500", Utils.ConvertToMoneyString("500"));
+        Assert.Equal("1,234,567", Utils.ConvertLongtoString(1234567));
+        Assert.Equal("999", Utils.GetCompactNumber(999.9f));
+        Assert.Equal("1.5K", Utils.GetCompactNumber(1500));
+        Assert.Equal("2.5M", Utils.GetCompactNumber(2500000));
+        Assert.Equal("15 K", Utils.ConvertMoney(15000));
+        Assert.Equal("10000", Utils.ConvertMoney(10000));
+        Assert.Equal(7, Utils.GetInt(" 7 "));
+        Assert.Equal(0, Utils.GetInt("7.5"));
+        Assert.Equal(3, "3".GetInt());
+        Assert.Equal(1.5f, Utils.GetFloat("1.5"));
+        Assert.Equal(0, Utils.GetFloat(null));
+        Assert.Equal(330, Utils.Get360Angle(-30));
+        Assert.Equal(360, Utils.Get360Angle(360));
+        Assert.Equal(1, Utils.RollChance(0, 1));
+    }
+
+    class Listener : IObserver
+    {
+        public readonly List<bool> heard = new List<bool>();
+        public void Notify(bool isConnected) { heard.Add(isConnected); }
+    }
+
+    [Fact]
+    public void NetworkCheckFailsHereAndItsObserversHearSo()
+    {
+        var game = new Session();
+        var network = Core.Model.Singleton<NetworkManager>.Instance;
+        game.Run("wait 0.1");
+        var listener = new Listener();
+        var gone = new Listener();
+        network.RegisterObsever(listener);
+        network.RegisterObsever(gone);
+        network.UnRegisterObsever(gone);
+        Engine.Call(network, "CheckConnection");
+        Assert.Equal(new[] { false }, listener.heard);
+        Assert.Empty(gone.heard);
+        Assert.False(network.IsConnected());
+    }
+
+    Dictionary<string, object> shown;
+    void ShowScore(Dictionary<string, object> param) { shown = param; }
+
+    [Fact]
+    public void ViewCallsTheHandlerNamedByTheCommandAndLogsAnUnknownOne()
+    {
+        new Session();
+        var view = new GameObject("view").AddComponent<ViewScript>();
+        view.RegisterUpdater(ShowScore);
+        var param = new Dictionary<string, object> { { "score", 3 } };
+        view.OnUpdateUI("ShowScore", param);
+        Assert.Same(param, shown);
+        view.UnRegisterUpdater(ShowScore);
+        view.OnUpdateUI("ShowScore", null);
+        Assert.Same(param, shown);
+        Assert.Contains("Not Register delegate ShowScore", Engine.Errors);
+    }
+
+    [Fact]
+    public void LevelFactoryReadsOpenedLevelsEnemiesAndChapters()
+    {
+        new Session();
+        var data = LitJson.JsonMapper.ToObject(((TextAsset)Resources.Load("leveldata")).text);
+        var factory = new LevelFactory();
+        var first = factory.LoadLevelData(data, 2);
+        Assert.Equal(1, first.Chapter);
+        Assert.Equal(0, first.LevelOpened);
+        PlayerPrefs.SetInt("chapterlvopened0", 12);
+        Assert.Equal(12, factory.LoadLevelData(data, 1).LevelOpened);
+        var boss = factory.LoadDataBoss(data, 30, 0);
+        Assert.Equal(boss.countEnemyInLevel, boss.lstidEnemy.Count);
+        Assert.Contains(14, boss.lstidEnemy);
+        factory.SaveLevelSelected(2, 5);
+        Assert.Equal(1, PlayerPrefs.GetInt(UIConstant.GlobalData.chapterCurrent));
+        Assert.Equal(5, PlayerPrefs.GetInt(UIConstant.GlobalData.levelCurrent));
     }
 }
