@@ -26,8 +26,7 @@ public static partial class Scenes
         cam.tag = "MainCamera";
         cam.gameObject.AddComponent<SetAspectRatio>().cam = cam;
         cam.gameObject.AddComponent<CameraResize>();
-        Add<CheckLose>("CheckLose");
-        Add<CheckShowRemove>("CheckShowRemove");
+        Add<CheckLose>("CheckLose").gameObject.AddComponent<CheckShowRemove>();
         Add<SoundStart>("SoundStart").gameObject.AddComponent<AudioSource>();
         Add<SpriteManager>("SpriteManager");
         Add<EffManager>("EffManager");

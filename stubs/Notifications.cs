@@ -1,7 +1,7 @@
 // Stand-in for the cf/x notifications plug-in (cfxNotificationIntegratedReceiver): receivers subscribe
-// to names and get each notification sent under them; the "Input" notification carries the event
-// "KeyDown" on a frame where a key goes down, through each receiver's event filter; a query collects
-// the other active receivers' objects.
+// to names and get each notification sent under them, disabled or not; the "Input" notification
+// carries the event "KeyDown" on a frame where a key goes down, through each receiver's event
+// filter; a query collects the other active receivers' objects.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -31,7 +31,7 @@ public class cfxNotificationIntegratedReceiver : MonoBehaviour
     static IEnumerable<cfxNotificationIntegratedReceiver> Live(string name)
     {
         receivers.RemoveAll(r => r == null);
-        return receivers.Where(r => r.isActiveAndEnabled && r.subscriptions.Contains(name)).ToList();
+        return receivers.Where(r => r.subscriptions.Contains(name)).ToList();
     }
 
     public void sendNotification(string notificationName) { sendNotification(notificationName, new Dictionary<string, object>()); }
