@@ -104,16 +104,7 @@ public static partial class Scenes
         }
 
         var canvas = Obj("Canvas").transform;
-        var coins = Add<FormCoins>("FormCoins", canvas);
-        gameManager.formShops = coins;
-        coins.lstGold = new[] { 1000, 2500, 6000, 13000, 30000, 70000, 150000, 400000 };
-        coins.lstGoldAddbeans = new[] { 0, 1000, 2000, 5000, 10000, 20000 };
-        coins.lstBeansAdd = new[] { 5, 10, 25, 50, 100, 250 };
-        coins.txtCoinAddbean = Many<Text>("txtCoinAddbean", coins.transform, 6);
-        coins.lstGem = new[] { 5, 12, 30, 65, 140, 300, 650, 1400 };
-        coins.lstIAP = new[] { 1, 2, 5, 10, 20, 50, 100, 200, 1, 2, 5, 10, 20, 50, 1, 2, 5, 10, 20, 50, 100, 200, 1, 2, 5, 10, 2 };
-        coins.tabs = Many<Image>("tab", coins.transform, 4);
-        coins.lstScrolls = Enumerable.Range(0, 4).Select(i => Obj("scroll" + i, coins.transform)).ToArray();
+        gameManager.formShops = CoinShop(canvas);
         Add<PopupInfor>("popupInfor", canvas);
         var loading = Add<FormLoadingGame>("FormLoadingGame", canvas);
         loading.isLoadingScene = true;
