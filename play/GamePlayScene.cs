@@ -98,10 +98,7 @@ public static partial class Scenes
             Set(pet, "audioSource", go.AddComponent<AudioSource>());
         });
         foreach (var name in EnemyNames())
-        {
-            string path = "Pre_Enemy/" + name;
-            Resources.RegisterPrefab(path, () => EnemyPrefab(path));
-        }
+            Resources.RegisterPrefab("Pre_Enemy/" + name, () => EnemyPrefab(name));
 
         var canvas = Obj("Canvas").transform;
         gameManager.formShops = CoinShop(canvas);

@@ -4,7 +4,7 @@ using ShadowWarriors2.Data;
 using ShadowWarriors2.Constant;
 
 /// <summary>
-/// The achievements with their saved flags, on the object "AchievementManager". Kept across scenes.
+/// The achievements with their saved reveal flags, on the object "AchievementManager". Kept across scenes.
 /// </summary>
 public class AchievementData : MonoBehaviour
 {
@@ -44,7 +44,6 @@ public class AchievementData : MonoBehaviour
         for (int i = 0; i < lst.Count; i++)
         {
             lst[i].IsRevaled = PlayerPrefs.GetInt(DataKey.achievementReveal + i, 0);
-            lst[i].IsClaimed = PlayerPrefs.GetInt(DataKey.achievementClaim + i, 0);
         }
     }
 }
