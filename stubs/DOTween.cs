@@ -21,7 +21,7 @@ namespace DG.Tweening
 
     public class Tween
     {
-        internal float duration, elapsed, delay;
+        internal float duration, elapsed;
         internal Action<float> apply;
         internal object target;
         internal Ease ease = Ease.OutQuad;
@@ -32,7 +32,6 @@ namespace DG.Tweening
         {
             if (paused || done) return;
             if (target is UnityEngine.Object o && o == null) { done = true; return; }
-            if (delay > 0) { delay -= dt; return; }
             elapsed += dt;
             float t = duration <= 0 ? 1f : Mathf.Clamp01(elapsed / duration);
             apply(Eval(t));
@@ -104,7 +103,6 @@ namespace DG.Tweening
     public static class TweenSettingsExtensions
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
     }
 

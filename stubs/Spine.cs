@@ -74,12 +74,6 @@ namespace Spine
             Start?.Invoke(current);
             return current;
         }
-        public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
-        {
-            return SetAnimation(trackIndex, animationName, loop);
-        }
-        public TrackEntry GetCurrent(int trackIndex) { return current; }
-        public void ClearTracks() { current = null; }
 
         void Tick(float dt, float unscaled)
         {
@@ -116,8 +110,6 @@ namespace Spine
         public Skin Skin;
         public void SetSkin(string skinName) { Skin = new Skin { Name = skinName }; }
         public void SetColor(Color c) { R = c.r; G = c.g; B = c.b; A = c.a; }
-        public void SetToSetupPose() { }
-        public void SetSlotsToSetupPose() { }
     }
 }
 

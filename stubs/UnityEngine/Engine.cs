@@ -225,8 +225,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed && type.IsInstanceOfType(c) && (includeInactive || c.go.activeInHierarchy)).Cast<Object>().ToList();
         }
 
-        public static T FindAny<T>() where T : Object { return (T)Find(typeof(T), true).FirstOrDefault(); }
-
         internal static GameObject FindByName(string path)
         {
             var parts = path.TrimStart('/').Split('/');

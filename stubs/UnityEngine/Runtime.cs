@@ -16,11 +16,9 @@ namespace UnityEngine
         public static int frameCount;
         public static float time { get { return (float)Engine.time; } }
         public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
-        public static float realtimeSinceStartup { get { return (float)Engine.unscaledTime; } }
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
         public static float fixedDeltaTime { get { return Engine.FrameTime * timeScale; } }
-        public static float timeSinceLevelLoad { get { return (float)Engine.time; } }
     }
 
     public static class Screen
@@ -106,9 +104,7 @@ namespace UnityEngine
         }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKey(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetButton(string name) { return name == "Jump" && down.Contains(KeyCode.Space); }
-        public static bool GetButtonDown(string name) { return GetButton(name); }
         public static bool GetMouseButtonDown(int b) { return b == 0 && pressed; }
         public static bool GetMouseButton(int b) { return b == 0 && held; }
         public static bool GetMouseButtonUp(int b) { return b == 0 && released; }
@@ -131,8 +127,6 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
         public static bool isLoadingLevel { get { return false; } }
         public static bool isPlaying = true;
-        public static int targetFrameRate = 60;
-        public static string persistentDataPath { get { return Path.GetTempPath(); } }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); }
     }
@@ -158,14 +152,11 @@ namespace UnityEngine
             if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values));
         }
         public static void SetInt(string key, int value) { Put(key, value); }
-        public static void SetFloat(string key, float value) { Put(key, value); }
         public static void SetString(string key, string value) { Put(key, value); }
         public static int GetInt(string key, int def = 0) { object v; return values.TryGetValue(key, out v) && v is int i ? i : def; }
         public static float GetFloat(string key, float def = 0) { object v; return values.TryGetValue(key, out v) && v is float f ? f : v is int n ? n : def; }
         public static string GetString(string key, string def = "") { object v; return values.TryGetValue(key, out v) && v is string s ? s : def; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 
     public class TextAsset : Object
@@ -314,7 +305,6 @@ namespace UnityEngine
         public readonly List<string> triggers = new List<string>();
         float clock;
         bool ticking;
-        readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 
         public void Play(string stateName) { Play(stateName, 0, 0f); }
         public void Play(string stateName, int layer, float normalizedTime)
@@ -328,11 +318,6 @@ namespace UnityEngine
             triggers.Add(name);
             if (AnimationClips.Get(name) != null) Play(name);
         }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
-        public void SetBool(string name, bool v) { parameters[name] = v; }
-        public void SetFloat(string name, float v) { parameters[name] = v; }
-        public void SetInteger(string name, int v) { parameters[name] = v; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 
         void Tick(float dt, float unscaled)
         {
@@ -370,8 +355,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float v) { }
     }
 
     public class Renderer : Component
@@ -387,7 +370,6 @@ namespace UnityEngine
         public Color color = Color.white;
         public bool flipX, flipY;
     }
-    public class MeshRenderer : Renderer { }
     public class TrailRenderer : Renderer { }
     public class LineRenderer : Renderer
     {
@@ -408,7 +390,6 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask m) { return m.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int NameToLayer(string name) { return 0; }
     }
 
     // ---- 2D physics: boxes from position, offset and size ----
@@ -430,13 +411,6 @@ namespace UnityEngine
     public class BoxCollider2D : Collider2D { public Vector2 size = Vector2.one; protected override Vector2 Size { get { return size; } } }
     public class CapsuleCollider2D : Collider2D { public Vector2 size = Vector2.one; protected override Vector2 Size { get { return size; } } }
     public class CircleCollider2D : Collider2D { public float radius = 0.5f; protected override Vector2 Size { get { return Vector2.one * radius * 2; } } }
-    public class PolygonCollider2D : Collider2D { }
-    public class Rigidbody2D : Component
-    {
-        public Vector2 velocity;
-        public float gravityScale = 1f;
-        public bool isKinematic;
-    }
 
     public struct ContactPoint2D
     {
@@ -480,7 +454,6 @@ namespace UnityEngine
         }
     }
     public class BoxCollider : Collider { }
-    public class SphereCollider : Collider { }
 
     public struct Ray
     {

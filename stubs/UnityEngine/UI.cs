@@ -55,8 +55,6 @@ namespace UnityEngine.UI
         public void SetNativeSize() { }
     }
 
-    public class RawImage : Graphic { public Texture texture; }
-
     public class Selectable : Behaviour
     {
         public bool interactable = true;
@@ -68,13 +66,6 @@ namespace UnityEngine.UI
     {
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
-    }
-
-    public class Toggle : Selectable { public bool isOn; }
-
-    public class Slider : Selectable
-    {
-        public float value, minValue, maxValue = 1f;
     }
 
     public class ScrollRect : Behaviour
@@ -110,7 +101,6 @@ namespace UnityEngine.EventSystems
         }
         /// <summary>Nothing is drawn, so a point on the screen is over no UI object.</summary>
         public void RaycastAll(PointerEventData data, List<RaycastResult> results) { }
-        public bool IsPointerOverGameObject() { return false; }
     }
 
     public class BaseEventData { public BaseEventData(EventSystem es) { } }
