@@ -98,6 +98,10 @@ public class MenuTests
         Assert.Equal(1, ConfigManager.instance.IndexHero);
         Assert.Contains("open: FormStoryPlay", shown);
         Assert.Equal("LEVEL 1", game.Shown("popupLevel/txtLevel"));
+        var story = UIManager.instance.formStoryPlay;
+        Assert.Same(story.lstSpr[1], story.lstBtnLevel[0].imgBtn.overrideSprite);
+        Assert.NotSame(story.lstSpr[1], story.lstBtnLevel[1].imgBtn.overrideSprite);
+        Assert.Equal(story.lstBtnLevel[0].GetComponent<RectTransform>().anchoredPosition, story.lstEffected[0].GetComponent<RectTransform>().anchoredPosition);
         game.Run("call PopupLevel.WatchVideoearnCoin", "wait 3");
         Assert.Equal(700, ConfigManager.instance.Gold);
         Assert.Contains("open: FormHome", game.Run("call FormStoryPlay.BackHome", "wait 1", "show"));
@@ -208,6 +212,9 @@ public class MenuRewardTests
         Assert.Contains(game.Run("call FormFreeCoins.Rate"), l => l.StartsWith("OpenURL: "));
         game.Run("call FormFreeCoins.WatchVideo", "wait 3");
         Assert.Equal(900, ConfigManager.instance.Gold);
+        game.Run("call FormFreeCoins.WatchVideoToEarnGem", "wait 3");
+        Assert.Equal(4, ConfigManager.instance.Gem);
+        Assert.Equal("4", game.Shown("formFreeCoins/txt_Gems"));
     }
 
     [Fact]
