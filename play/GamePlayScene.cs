@@ -1,5 +1,4 @@
 using System.Linq;
-using DG.Tweening;
 using EnergyBarToolkit;
 using Spine.Unity;
 using UnityEngine;
@@ -39,7 +38,7 @@ public static partial class Scenes
         cam.gameObject.AddComponent<SetAspectRatio>().cam = cam;
         cam.gameObject.AddComponent<CameraShake>();
         Obj("eff_shake", cam.transform).SetActive(false);
-        var keep = Add<LoadSceneManager>("LoadSceneManager");
+        Add<LoadSceneManager>("LoadSceneManager");
         Add<ListSound>("ListSound").gameObject.AddComponent<AudioSource>();
         Add<ListVoice>("ListVoice").gameObject.AddComponent<AudioSource>();
 
