@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<Coroutine> routines = new List<Coroutine>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static HashSet<long> contacts = new HashSet<long>();
         static List<Component> pendingWire;
         static bool prefabBuild;
@@ -183,7 +183,7 @@ namespace UnityEngine
 
         static MethodInfo Method(Type type, string name, int args)
         {
-            string key = type.FullName + ":" + name + ":" + args;
+            var key = (type, name, args);
             MethodInfo m;
             if (methods.TryGetValue(key, out m)) return m;
             for (var t = type; t != null && m == null; t = t.BaseType)
