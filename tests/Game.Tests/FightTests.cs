@@ -6,10 +6,14 @@ using Xunit;
 
 public class FightTests
 {
-    /// <summary>A fresh start, through the story map into the fight until the title has played.</summary>
-    public static Session Fight()
+    /// <summary>
+    /// A fresh start, with what prepare saves first, through the story map into the fight until the
+    /// title has played.
+    /// </summary>
+    public static Session Fight(Action prepare = null)
     {
         var game = new Session();
+        prepare?.Invoke();
         game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
         return game;
     }
@@ -119,11 +123,12 @@ public class FightMoveTests
     [Fact]
     public void TransformRisesToTheBoughtLevelAndUnlocksTheLastSkills()
     {
-        var game = new Session();
-        PlayerPrefs.SetInt("isFirstLoad", 1);
-        PlayerPrefs.SetInt("characterlevel1", 6);
-        PlayerPrefs.SetInt("unlocktransform1", 1);
-        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
+        var game = FightTests.Fight(() =>
+        {
+            PlayerPrefs.SetInt("isFirstLoad", 1);
+            PlayerPrefs.SetInt("characterlevel1", 6);
+            PlayerPrefs.SetInt("unlocktransform1", 1);
+        });
         var view = GameView.instance;
         var buttons = GameManager.instance.btnManager;
         game.Run("call ButtonTransform.HandlerSkill", "wait 3");
@@ -224,13 +229,13 @@ public class FightEndTests
     /// <summary>The fight at a saved level, after the shop tutorial, so a win pays its plain reward.</summary>
     static Session FightAt(int level, int matches = 0)
     {
-        var game = new Session();
-        PlayerPrefs.SetInt("levelCurrent0", level);
-        PlayerPrefs.SetInt("levelmax1", level);
-        PlayerPrefs.SetInt("countmatch", matches);
-        PlayerPrefs.SetInt("tutorial_buyheroes", 2);
-        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
-        return game;
+        return FightTests.Fight(() =>
+        {
+            PlayerPrefs.SetInt("levelCurrent0", level);
+            PlayerPrefs.SetInt("levelmax1", level);
+            PlayerPrefs.SetInt("countmatch", matches);
+            PlayerPrefs.SetInt("tutorial_buyheroes", 2);
+        });
     }
 
     static void Win(Session game)
@@ -274,8 +279,7 @@ public class FightEndTests
     [Fact]
     public void TheFirstWinOpensTheShopTutorial()
     {
-        var game = new Session();
-        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6");
+        var game = FightTests.Fight();
         Win(game);
         game.Run("wait 4");
         Assert.Equal(1, PlayerPrefs.GetInt("tutorial_buyheroes"));
