@@ -29,7 +29,6 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static HashSet<long> contacts = new HashSet<long>();
         static List<Component> pendingWire;
-        static bool prefabBuild;
         static string pendingScene;
         static int order;
         internal static double time, unscaledTime;
@@ -88,13 +87,11 @@ namespace UnityEngine
             var go = new GameObject(name, false);
             var outer = pendingWire;
             pendingWire = new List<Component>();
-            prefabBuild = true;
             try { builder(go); }
             finally
             {
                 for (int i = 0; i < pendingWire.Count; i++) Wire(pendingWire[i]);
                 pendingWire = outer;
-                prefabBuild = false;
             }
             return go;
         }
