@@ -43,30 +43,49 @@ public static partial class Scenes
         shop.lstCostGoku = Enumerable.Range(0, 21).Select(i => 1000 * i).ToArray();
         shop.lstCostVegeta = Enumerable.Range(0, 21).Select(i => 1500 * i).ToArray();
         shop.obj_Charpanel = Obj("obj_Charpanel", shop.transform);
+        // The five heroes stand on a ring that the Next and Prev tweens turn by one hero's step; the
+        // one that reaches the front enters the trigger there and is selected.
         var carousel = Obj("carousel", shop.obj_Charpanel.transform);
+        carousel.transform.localPosition = new Vector3(0, 0, 3.5f);
         foreach (var id in new[] { "Next", "Prev" })
         {
             var tween = carousel.AddComponent<DG.Tweening.DOTweenAnimation>();
             tween.id = id;
+            tween.endValueV3 = new Vector3(0, id == "Next" ? 72 : -72, 0);
             tween.onStart.AddListener(shop.IsMove);
             tween.onComplete.AddListener(shop.CompleteMove);
             Set(shop, "tweenChar", tween);
         }
         Obj("center", carousel.transform);
-        for (int i = 0; i < 2; i++)
+        Obj("front", shop.obj_Charpanel.transform).AddComponent<BoxCollider>().isTrigger = true;
+        // Heroes 3 to 5 are still coming: a picture (avt) without a skeleton.
+        var coming = Engine.Prefab("heroComing", go => go.AddComponent<lookattest>().avt = Engine.PrefabChild(go, "avt").AddComponent<SpriteRenderer>());
+        coming.GetComponent<lookattest>().skeletonAnim = null;
+        for (int i = 0; i < 5; i++)
         {
-            var hero = Add<lookattest>("hero" + (i + 1), carousel.transform);
+            var hero = i < 2 ? Add<lookattest>("hero" + (i + 1), carousel.transform) : Object.Instantiate(coming, carousel.transform).GetComponent<lookattest>();
+            hero.name = "hero" + (i + 1);
             hero.char_ID = i;
+            hero.transform.localPosition = Quaternion.Euler(0, -72 * i, 0) * new Vector3(0, 0, -3.5f);
             hero.gameObject.AddComponent<SpriteRenderer>();
+            hero.gameObject.AddComponent<BoxCollider>();
             hero.target = cam.transform;
-            hero.skeletonAnim = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim", hero.transform);
-            hero.skeletonAnim.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
-            hero.skeletonAnim_2 = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim_2", hero.transform);
-            hero.skeletonAnim_2.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+            if (i < 2)
+            {
+                hero.avt = Add<SpriteRenderer>("avt", hero.transform);
+                hero.skeletonAnim = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim", hero.transform);
+                hero.skeletonAnim.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+                hero.skeletonAnim_2 = Add<Spine.Unity.SkeletonAnimation>("skeletonAnim_2", hero.transform);
+                hero.skeletonAnim_2.gameObject.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
+            }
+            hero.avt.gameObject.AddComponent<DG.Tweening.DOTweenAnimation>();
         }
         var story = Add<FormStoryPlay>("FormStoryPlay", canvas);
         story.lstBtnLevel = Many<ButtonLevel>("level", story.transform, 60);
         story.lstBtnLevelVegeta = Many<ButtonLevel>("levelVegeta", story.transform, 43);
+        foreach (var levels in new[] { story.lstBtnLevel, story.lstBtnLevelVegeta })
+            for (int i = 0; i < levels.Length; i++)
+                levels[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(-800 + 160 * i, 120 * (i % 3));
         var home = Add<FormHome>("FormHome", canvas);
         var logo = Add<CheatController>("img_Logo", home.transform);
         logo.isLogo = true;

@@ -156,11 +156,15 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>A tween set up in the inspector; the scene gives its id, duration and events.</summary>
+    /// <summary>
+    /// A tween set up in the inspector; the scene gives its id, duration, events and the turn it adds
+    /// to its object's local rotation (endValueV3, in degrees).
+    /// </summary>
     public class DOTweenAnimation : MonoBehaviour
     {
         public string id = "";
         public float duration = 0.5f;
+        public Vector3 endValueV3;
         public UnityEvent onStart = new UnityEvent();
         public UnityEvent onComplete = new UnityEvent();
         Tweener running;
@@ -169,7 +173,12 @@ namespace DG.Tweening
         {
             if (running != null && running.IsActive()) { running.Play(); return; }
             onStart.Invoke();
-            running = DOTween.Add(duration, k => { }, this);
+            Quaternion? from = null;
+            running = DOTween.Add(duration, k =>
+            {
+                if (from == null) from = transform.localRotation;
+                transform.localRotation = from.Value * Quaternion.Euler(endValueV3 * k);
+            }, this);
             running.onComplete = () => onComplete.Invoke();
         }
         public void DOPause() { if (running != null) running.Pause(); }

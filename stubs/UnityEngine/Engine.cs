@@ -28,6 +28,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static HashSet<long> contacts = new HashSet<long>();
+        static HashSet<(Collider, Collider)> triggers = new HashSet<(Collider, Collider)>();
         static List<Component> pendingWire;
         static string pendingScene;
         static int order;
@@ -41,7 +42,7 @@ namespace UnityEngine
             foreach (var c in components) c.destroyed = true;
             foreach (var g in objects) g.destroyed = true;
             objects.Clear(); components.Clear(); scenes.Clear(); sceneWiring.Clear(); routines.Clear(); invokes.Clear();
-            destroys.Clear(); contacts.Clear(); Errors.Clear(); Tickers = null;
+            destroys.Clear(); contacts.Clear(); triggers.Clear(); Errors.Clear(); Tickers = null;
             pendingWire = null; pendingScene = null; CurrentScene = "";
             time = unscaledTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
         }
@@ -569,6 +570,35 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// 3D boxes that start to overlap in x, y and z, one of them a trigger, get OnTriggerEnter with
+        /// the other collider; OnTriggerExit when both are still there and no longer overlap.
+        /// </summary>
+        static void RunTriggers()
+        {
+            var cols = Colliders3D().ToList();
+            var now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < cols.Count; i++)
+                for (int j = i + 1; j < cols.Count; j++)
+                {
+                    Bounds a = cols[i].bounds, b = cols[j].bounds;
+                    if ((cols[i].isTrigger || cols[j].isTrigger) && cols[i].go != cols[j].go && a.Intersects(b)
+                        && Math.Abs(a.center.z - b.center.z) <= (a.size.z + b.size.z) / 2) now.Add((cols[i], cols[j]));
+                }
+            var was = triggers;
+            triggers = now;
+            foreach (var p in now.Where(p => !was.Contains(p)))
+            {
+                SendMessage(p.Item1.go, "OnTriggerEnter", p.Item2, true);
+                SendMessage(p.Item2.go, "OnTriggerEnter", p.Item1, true);
+            }
+            foreach (var p in was.Where(p => !now.Contains(p) && cols.Contains(p.Item1) && cols.Contains(p.Item2)))
+            {
+                SendMessage(p.Item1.go, "OnTriggerExit", p.Item2, true);
+                SendMessage(p.Item2.go, "OnTriggerExit", p.Item1, true);
+            }
+        }
+
         /// <summary>A press on a collider sends OnMouseDown to its object, the newest collider first.</summary>
         static void MouseDown()
         {
@@ -600,6 +630,7 @@ namespace UnityEngine
             Each(live, "FixedUpdate");
             if (Input.GetMouseButtonDown(0)) MouseDown();
             RunPhysics();
+            RunTriggers();
             Each(live, "Update");
             RunRoutines(false);
             RunInvokes();
