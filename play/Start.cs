@@ -90,6 +90,16 @@ public class Start
     {
         int dot = target.LastIndexOf('.');
         string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        if (methodName.StartsWith("get_") || methodName.StartsWith("set_"))
+        {
+            output("Refused: " + target + " is a property accessor, not a button");
+            return;
+        }
+        if (methodName.StartsWith("PurchaseSucc") || methodName.StartsWith("PurchaseError"))
+        {
+            output("Refused: " + target + " is the store's answer to a purchase, which only the store gives");
+            return;
+        }
         var type = typeof(UIManager).Assembly.GetType(typeName) ?? typeof(Engine).Assembly.GetType(typeName);
         if (type == null) { output("No type " + typeName); return; }
         var obj = Object.FindObjectsOfType(type).FirstOrDefault();

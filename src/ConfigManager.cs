@@ -470,10 +470,6 @@ public class ConfigManager : MonoBehaviour
             {
                 uiManager.formStoryPlay.popupLevel.CallTimeWatchVideoCoin();
             }
-            if (MissionVIP.instance.TimeWatchVideo < 10)
-            {
-                MissionVIP.instance.TimeWatchVideo += 1;
-            }
             uiManager.formcoins.popInfor.strInfor = "Congratulations!\n You have received 200 coins";
             uiManager.ShowDialogCoin();
         }

@@ -41,7 +41,7 @@ public class FormCoins : FormBase
     {
         get
         {
-            return _coutBeans;
+            return PlayerPrefs.GetInt("beans", 0);
         }
         set
         {

@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using UnityEngine;
-using Core.UI;
 
 /// <summary>
 /// The hero shop's scroll of transform levels: cell index i holds level i + 1. Going to a cell
@@ -9,16 +7,6 @@ using Core.UI;
 public class SScrollView : MonoBehaviour
 {
     public FormShopHeroes formShop;
-    public int countCell = 21;
-    public List<CellData> lstCellData = new List<CellData>();
-
-    void Awake()
-    {
-        for (int i = 0; i < countCell; i++)
-        {
-            lstCellData.Add(new CellData { Message = "SOZ " + (i + 1) });
-        }
-    }
 
     public void GoToIndex(int index)
     {

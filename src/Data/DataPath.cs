@@ -1,12 +1,4 @@
 namespace Data
 {
-    /// <summary>
-    /// Names of the data files under Resources.
-    /// </summary>
-    public static class DataPath
-    {
-        public const string dataGame = "datagame";
-        public const string levelData = "leveldata";
-        public const string vip = "vip";
-    }
+    // The namespace ButtonManager and FormBean import; it holds nothing they call.
 }

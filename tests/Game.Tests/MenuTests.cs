@@ -82,8 +82,9 @@ public class MenuTests
         PlayerPrefs.SetInt("tutorial_buyheroes", 1);
         game.Run("wait 2", "call ConfigManager.AddCoin 1500", "call UIManager.OpenFormShopHeroes", "wait 1.5");
         Assert.True(UIManager.instance.formTut.isOpened);
+        game.Run("call FormTut.OnNextTransform");
         Assert.Equal("SOZ 3", game.Shown("FormShopHeroes/txt_SSJ"));
-        game.Run("call FormTut.OnNextTransform", "call FormShopHeroes.BuyTransform", "wait 1");
+        game.Run("call FormShopHeroes.BuyTransform", "wait 1");
         Assert.Equal(0, ConfigManager.instance.Gold);
         Assert.Equal(2, PlayerPrefs.GetInt("tutorial_buyheroes"));
         Assert.False(UIManager.instance.formTut.isOpened);
@@ -104,6 +105,7 @@ public class MenuTests
         Assert.Equal(story.lstBtnLevel[0].GetComponent<RectTransform>().anchoredPosition, story.lstEffected[0].GetComponent<RectTransform>().anchoredPosition);
         game.Run("call PopupLevel.WatchVideoearnCoin", "wait 3");
         Assert.Equal(700, ConfigManager.instance.Gold);
+        Assert.Equal(1, MissionVIP.instance.TimeWatchVideo);
         Assert.Contains("open: FormHome", game.Run("call FormStoryPlay.BackHome", "wait 1", "show"));
         Assert.Contains("open: FormLoading", game.Run("call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "show"));
     }
@@ -139,6 +141,12 @@ public class MenuRewardTests
         Assert.Equal(3, ConfigManager.instance.LevelCurrent);
         Assert.Equal(2, ConfigManager.instance.LevelPre);
         Assert.False(UIManager.instance.popupRemoveDown.isOpened);
+        var story = UIManager.instance.formStoryPlay;
+        var marker = story.lstCats[0].GetComponent<RectTransform>();
+        game.Run("wait 1.5");
+        Assert.NotEqual(story.lstBtnLevel[3].GetComponent<RectTransform>().anchoredPosition + new Vector2(0, 40), marker.anchoredPosition);
+        game.Run("wait 1");
+        Assert.Equal(story.lstBtnLevel[3].GetComponent<RectTransform>().anchoredPosition + new Vector2(0, 40), marker.anchoredPosition);
 
         game = AfterALoss();
         game.Run("call PopupRemoveDown.UseGem", "wait 1");
@@ -163,6 +171,8 @@ public class MenuRewardTests
         var log = game.Run("call FormCoins.BuyCoin 0");
         Assert.Contains("purchase Error Item0", log);
         Assert.False(UIManager.instance.obj_panelIAP.activeSelf);
+        Assert.Equal(500, ConfigManager.instance.Gold);
+        Assert.StartsWith("Refused: ", game.Run("call CC_Interface.PurchaseSuccsseCallBack").Single());
         Assert.Equal(500, ConfigManager.instance.Gold);
 
         UM_InAppPurchaseManager.PayNext();
@@ -224,12 +234,13 @@ public class MenuRewardTests
         UnityEngine.Random.Source = new System.Random(1);
         game.Run("wait 2", "call UIManager.OpenLuckyWheel", "wait 1", "call FormLuckyWheel.WatchToSpin", "wait 3");
         Assert.True(UIManager.instance.formluckyWheel.isPlaying);
-        var log = game.Run("wait 3");
+        game.Run("wait 3");
         Assert.False(UIManager.instance.formluckyWheel.isPlaying);
         Assert.Equal(1, ConfigManager.instance.SpinWheelVideo);
         Assert.Equal(1, ConfigManager.instance.SpinWheelFree);
         Assert.Equal(1, DailyrewardData.instance.lst[7].IsReveal);
-        Assert.Contains(log, l => l.StartsWith("Wheel stopped on slot"));
+        Assert.Equal(2, ConfigManager.instance.LvChar);
+        Assert.Equal(1, MissionVIP.instance.OpenSSJGoku);
         Assert.Contains("open: FormHome", game.Run("call FormLuckyWheel.CloseWheel", "wait 1", "show"));
     }
 }
@@ -279,6 +290,7 @@ public class MenuProgressTests
     public void VipRewardIsPaidOnceItsMissionsAreDone()
     {
         var game = new Session();
+        PlayerPrefs.SetInt("beans", 2);
         game.Run("wait 2");
         MissionVIP.instance.TimeWatchVideo = 2;
         MissionVIP.instance.CoinEarn = 500;
@@ -289,7 +301,7 @@ public class MenuProgressTests
         Assert.Equal(1, ConfigManager.instance.Vip);
         Assert.Equal(4, ConfigManager.instance.Gem);
         Assert.Equal(1000, ConfigManager.instance.Gold);
-        Assert.Equal(1, UIManager.instance.formcoins.CountBeans);
+        Assert.Equal(3, UIManager.instance.formcoins.CountBeans);
         Assert.True(UIManager.instance.formVip.popupGift.isOpened);
         Assert.False(UIManager.instance.formVip.lstBtn_Claims[0].interactable);
         Assert.Equal(1, UIManager.instance.formVip.lst_VipClass[0].lstMissions[1].IdMission);
@@ -338,6 +350,13 @@ public class MenuNavigationTests
         Assert.True(shop.isMoveChar);
         game.Run("call FormShopHeroes.PrevCharacter", "wait 1");
         Assert.False(shop.isMoveChar);
+        Assert.Equal("Nagata.Z", game.Shown("FormShopHeroes/txt_Name"));
+        Assert.Equal("UNLOCK", game.Shown("FormShopHeroes/txt_Unlock"));
+        game.Run("call FormShopHeroes.PrevCharacter", "wait 1");
+        Assert.Equal("Lukaku.Z", game.Shown("FormShopHeroes/txt_Name"));
+        game.Run("call FormShopHeroes.PrevCharacter", "wait 1");
+        Assert.Equal("Nagawa.Z", game.Shown("FormShopHeroes/txt_Name"));
+        Assert.Equal("COMING...", game.Shown("FormShopHeroes/txt_Unlock"));
         game.Run("call FormShopHeroes.OpenShop", "wait 1");
         Assert.True(UIManager.instance.formcoins.isOpened);
         Assert.False(shop.isOpened);
