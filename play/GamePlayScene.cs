@@ -21,7 +21,9 @@ public static partial class Scenes
         Spine.SpineAnimations.Register("skill_2", 0.6f, (0.3f, "attack_2"), (0.55f, "to_idle"));
         Spine.SpineAnimations.Register("skill_3", 0.8f, (0.4f, "attack_3"), (0.75f, "to_idle"));
         Spine.SpineAnimations.Register("skill_4", 1f, (0.4f, "attack_4"), (0.95f, "to_idle"));
-        Spine.SpineAnimations.Register("skill_more", 1.2f, (0.6f, "attack_skill_more"), (1.15f, "to_idle"));
+        // Only Vegeta's skeleton (hero2) sends its final's ball off in skill_more; the other finals fly by themselves.
+        Spine.SpineAnimations.Register("skill_more", 1.2f, (1.15f, "to_idle"));
+        Spine.SpineAnimations.Register("hero2/skill_more", 1.2f, (0.6f, "attack_skill_more"), (1.15f, "to_idle"));
         Spine.SpineAnimations.Register("skill_melee_1", 0.4f, (0.35f, "change_melee_2"));
         Spine.SpineAnimations.Register("skill_melee_2", 0.4f, (0.35f, "change_melee_3"));
         Spine.SpineAnimations.Register("skill_melee_3", 0.4f, (0.35f, "to_idle"));
@@ -77,7 +79,16 @@ public static partial class Scenes
                 line.gameObject.AddComponent<LineBeamAnimator>().line = line;
             }),
         };
-        actionSkill.lstSkillVegeta[5] = Engine.Prefab("vegeta_final_burst", go => go.AddComponent<SkillScale>());
+        actionSkill.lstSkillVegeta[4] = KiBlast("vegeta_final", "player_skillspecial3", new[] { "glow", "ball", "core" }, true);
+        actionSkill.lstSkillVegeta[5] = Engine.Prefab("vegeta_final_burst", go =>
+        {
+            // The blast reaches out left of its pivot; SkillScale's negative x turns it to the right.
+            go.tag = "player_skillspecial2";
+            var box = go.AddComponent<BoxCollider2D>();
+            box.size = new Vector2(4, 2);
+            box.offset = new Vector2(-2, 0);
+            go.AddComponent<SkillScale>();
+        });
         actionSkill.eff_transformKid = Engine.Prefab("eff_transformKid", go =>
         {
             var wave = go.AddComponent<ShieldSkill>();
@@ -149,6 +160,9 @@ public static partial class Scenes
         infor.img_HealthPL.fillAmount = infor.img_ManaPL.fillAmount = 0;
         gameManager.formSaveMe.gold_Add = 2;
         gameManager.formSaveMe.txt_NotEnoughCoins.AddComponent<Animator>();
+        var doubled = gameManager.formEndGame.img_chugnnhan.gameObject;
+        doubled.AddComponent<Animator>();
+        doubled.SetActive(false);
         var buttons = gameManager.btnManager;
         var skillButtons = new ButtonSkillBase[] { buttons.btn_SpecialSkill_1, buttons.btn_SingleSkill, buttons.btn_SkillMulti,
             buttons.btn_SpecialSkill_2, buttons.btn_AtkMelee, buttons.btn_Transform, buttons.btn_SpecialFinal };
@@ -188,7 +202,7 @@ public static partial class Scenes
 
     /// <summary>
     /// A hero's five skills in ActionSkill's order: special 1 (a beam), single and multi shots,
-    /// special 2 (a ki blast on child 2) and the final (a dragon).
+    /// special 2 (a ki blast on child 2) and the final (a dragon; Vegeta's is set apart).
     /// </summary>
     static GameObject[] HeroSkills(string hero, bool pooledSingle)
     {
@@ -218,15 +232,7 @@ public static partial class Scenes
             wave.magnitude = 0.5f;
             wave.MoveSpeed = 12;
         });
-        var special2 = Engine.Prefab(hero + "_special2", go =>
-        {
-            Engine.PrefabChild(go, "glow");
-            Engine.PrefabChild(go, "core");
-            var ball = Engine.PrefabChild(go, "ball");
-            ball.tag = "player_skillspecial2";
-            ball.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
-            ball.AddComponent<KiBlastSkill>().maxScale = 1.5f;
-        });
+        var special2 = KiBlast(hero + "_special2", "player_skillspecial2", new[] { "glow", "core", "ball" }, false);
         var final = Engine.Prefab(hero + "_final", go =>
         {
             go.tag = "player_skillspecial3";
@@ -234,6 +240,21 @@ public static partial class Scenes
             go.AddComponent<DragonSkillShot>();
         });
         return new[] { beam, single, multi, special2, final };
+    }
+
+    /// <summary>A ki blast: a glow, a core and the ball that flies and hits, in the children's order its skill's event reads.</summary>
+    static GameObject KiBlast(string name, string tag, string[] parts, bool isForVegeta)
+    {
+        return Engine.Prefab(name, go =>
+        {
+            foreach (var part in parts) Engine.PrefabChild(go, part);
+            var ball = go.transform.Find("ball").gameObject;
+            ball.tag = tag;
+            ball.AddComponent<BoxCollider2D>().size = new Vector2(1.5f, 1.5f);
+            var blast = ball.AddComponent<KiBlastSkill>();
+            blast.maxScale = 1.5f;
+            blast.isForVegeta = isForVegeta;
+        });
     }
 
     static GameObject Shot(string name, string tag, bool pooled, System.Action<GameObject> mover)
@@ -269,7 +290,7 @@ public static partial class Scenes
             go.tag = "Player";
             var capsule = go.AddComponent<CapsuleCollider2D>();
             capsule.size = new Vector2(1, 2);
-            go.AddComponent<SkeletonAnimation>();
+            go.AddComponent<SkeletonAnimation>().skeletonDataAsset = new SkeletonDataAsset { name = "hero" + id };
             go.AddComponent<Game.Setup.SpineColors.ChangeColorSpine>();
             go.AddComponent<PlayerHealth>();
             var names = go.AddComponent<SpineController>();

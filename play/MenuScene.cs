@@ -116,6 +116,7 @@ public static partial class Scenes
         foreach (var off in new[] { ui.formHome.notifi_daily, ui.formHome.notifi_archivement, ui.formHome.pn_runSetting,
             ui.formHome.img_FakeBack.gameObject, ui.obj_panelIAP, ui.img_light })
             off.SetActive(false);
+        ui.formStoryPlay.popupLevel.lstSprs = EnemyNames().Select(n => new Sprite { name = n }).ToArray();
         var wheel = ui.miniController;
         wheel.onPlaying.AddListener(ui.formluckyWheel.IsPlaying);
         wheel.onReward.AddListener(ui.formluckyWheel.Reward);

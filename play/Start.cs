@@ -102,8 +102,9 @@ public class Start
         }
         var type = typeof(UIManager).Assembly.GetType(typeName) ?? typeof(Engine).Assembly.GetType(typeName);
         if (type == null) { output("No type " + typeName); return; }
-        var obj = Object.FindObjectsOfType(type).FirstOrDefault();
-        if (obj == null) { output("No active " + typeName + " in the scene"); return; }
+        // As a scene's button would, it reaches an inactive object when no active one holds the type.
+        var obj = Object.FindObjectsOfType(type).FirstOrDefault() ?? Object.FindObjectsOfType(type, true).FirstOrDefault();
+        if (obj == null) { output("No " + typeName + " in the scene"); return; }
         var method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
             .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
         if (method == null) { output("No method " + target + " with " + args.Length + " arguments"); return; }

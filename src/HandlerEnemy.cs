@@ -288,9 +288,9 @@ public class HandlerEnemy : MonoBehaviour
                     // The cast truncates toward zero, so a Dame of 12.7 restores 12.
                     int heath = (int) skill.coreSkill.Dame;
                     enemyView.heath += heath;
-                    if (enemy.health >= enemyView.healthDefault)
+                    if (enemyView.heath >= enemyView.healthDefault)
                     {
-                        enemy.health = (int)enemyView.healthDefault;
+                        enemyView.heath = enemyView.healthDefault;
                     }
 
                     break;

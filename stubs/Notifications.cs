@@ -1,7 +1,7 @@
 // Stand-in for the cf/x notifications plug-in (cfxNotificationIntegratedReceiver): receivers subscribe
 // to names and get each notification sent under them, disabled or not; the "Input" notification
-// carries the event "KeyDown" on a frame where a key goes down, through each receiver's event
-// filter; a query collects the other active receivers' objects.
+// carries the event "MouseDown" on a frame where a touch begins, else "KeyDown" where a key goes
+// down, through each receiver's event filter; a query collects the other active receivers' objects.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -63,7 +63,8 @@ public class cfxNotificationIntegratedReceiver : MonoBehaviour
 
     static void SendInput(float dt, float unscaled)
     {
-        if (Input.anyKeyDown) sendEvent("Input", "KeyDown");
+        if (Input.GetMouseButtonDown(0)) sendEvent("Input", "MouseDown");
+        else if (Input.anyKeyDown) sendEvent("Input", "KeyDown");
     }
 
     /// <summary>Forgets every receiver, for a new run of the engine.</summary>

@@ -1,6 +1,8 @@
 // Stand-in for the Spine runtime (Spine, Spine.Unity): no skeleton is drawn; SetAnimation records the
 // animation and, on the frame loop, raises AnimationState.Event at the times the start registered for
-// that animation, then Complete at its end (again each cycle when looping).
+// that animation, then Complete at its end (again each cycle when looping). An animation registered
+// as "skeleton/name" is that skeleton's own (SkeletonAnimation.skeletonDataAsset's name); others are
+// shared.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -45,10 +47,15 @@ namespace Spine
             foreach (var e in events) d.events.Add(new KeyValuePair<float, string>(e.time, e.name));
             all[animation] = d;
         }
-        internal static float Duration(string name) { Data d; return all.TryGetValue(name, out d) ? d.duration : DefaultDuration; }
-        internal static List<KeyValuePair<float, string>> Events(string name)
+        static Data Find(string skeleton, string name)
         {
-            Data d; return all.TryGetValue(name, out d) ? d.events : new List<KeyValuePair<float, string>>();
+            Data d;
+            return all.TryGetValue(skeleton + "/" + name, out d) || all.TryGetValue(name, out d) ? d : null;
+        }
+        internal static float Duration(string skeleton, string name) { var d = Find(skeleton, name); return d != null ? d.duration : DefaultDuration; }
+        internal static List<KeyValuePair<float, string>> Events(string skeleton, string name)
+        {
+            var d = Find(skeleton, name); return d != null ? d.events : new List<KeyValuePair<float, string>>();
         }
         public static void Clear() { all.Clear(); }
     }
@@ -62,13 +69,14 @@ namespace Spine
         internal Component owner;
         TrackEntry current;
         bool hooked;
+        string Skeleton { get { var sa = owner as Unity.SkeletonAnimation; return sa != null && sa.skeletonDataAsset != null ? sa.skeletonDataAsset.name : ""; } }
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             current = new TrackEntry
             {
                 TrackIndex = trackIndex, Loop = loop,
-                Animation = new Animation { Name = animationName, Duration = SpineAnimations.Duration(animationName) }
+                Animation = new Animation { Name = animationName, Duration = SpineAnimations.Duration(Skeleton, animationName) }
             };
             if (!hooked) { hooked = true; Engine.Tickers += Tick; }
             Start?.Invoke(current);
@@ -83,7 +91,7 @@ namespace Spine
             float scale = TimeScale * (owner is Unity.SkeletonAnimation sa ? sa.timeScale : 1f);
             float before = entry.TrackTime, now = before + dt * scale * entry.TimeScale, length = entry.Animation.Duration;
             entry.TrackTime = now;
-            var events = SpineAnimations.Events(entry.Animation.Name);
+            var events = SpineAnimations.Events(Skeleton, entry.Animation.Name);
             float cycleStart = entry.Loop && length > 0 ? (float)Math.Floor(before / length) * length : 0;
             foreach (var e in events)
             {
@@ -118,8 +126,12 @@ namespace Spine.Unity
     [AttributeUsage(AttributeTargets.Field)]
     public class SpineAnimation : Attribute { }
 
+    /// <summary>A skeleton's data; its name picks the animations registered for that skeleton.</summary>
+    public class SkeletonDataAsset : UnityEngine.Object { }
+
     public class SkeletonAnimation : MonoBehaviour
     {
+        public SkeletonDataAsset skeletonDataAsset;
         public string AnimationName = "";
         public bool loop;
         public float timeScale = 1f;

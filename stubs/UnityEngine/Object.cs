@@ -50,6 +50,7 @@ namespace UnityEngine
         public static Object FindObjectOfType(Type type) { return Engine.Find(type, false).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.Find(typeof(T), false).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type type) { return Engine.Find(type, false).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive) { return Engine.Find(type, includeInactive).ToArray(); }
     }
 
     public enum HideFlags { None }
