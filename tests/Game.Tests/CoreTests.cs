@@ -83,14 +83,15 @@ public class CoreTests
         new Session();
         var data = LitJson.JsonMapper.ToObject(((TextAsset)Resources.Load("leveldata")).text);
         var factory = new LevelFactory();
+        data["data"]["chapter"][1]["openAll"] = 5;
         var first = factory.LoadLevelData(data, 2);
         Assert.Equal(1, first.Chapter);
-        Assert.Equal(0, first.LevelOpened);
+        Assert.Equal(5, first.LevelOpened);
         PlayerPrefs.SetInt("chapterlvopened0", 12);
         Assert.Equal(12, factory.LoadLevelData(data, 1).LevelOpened);
         var boss = factory.LoadDataBoss(data, 30, 0);
-        Assert.Equal(boss.countEnemyInLevel, boss.lstidEnemy.Count);
-        Assert.Contains(14, boss.lstidEnemy);
+        Assert.Equal(4, boss.countEnemyInLevel);
+        Assert.Equal(new[] { 8, 6, 2, 14 }, boss.lstidEnemy);
         factory.SaveLevelSelected(2, 5);
         Assert.Equal(1, PlayerPrefs.GetInt(UIConstant.GlobalData.chapterCurrent));
         Assert.Equal(5, PlayerPrefs.GetInt(UIConstant.GlobalData.levelCurrent));

@@ -66,6 +66,34 @@ public class FightSkillTests
     }
 
     [Fact]
+    public void EachHerosFinalHitsWithItsOwnShotAndBejitasSpecialTwoBursts()
+    {
+        foreach (var hero in new[] { 1, 2 })
+        {
+            var game = FightTests.Fight(() =>
+            {
+                PlayerPrefs.SetInt("isFirstLoad", 1);
+                PlayerPrefs.SetInt("idChar", hero);
+                PlayerPrefs.SetInt("characterlevel" + hero, 6);
+                PlayerPrefs.SetInt("unlocktransform" + hero, 1);
+                PlayerPrefs.SetInt("tutorial_trans", 1);
+            });
+            var view = GameView.instance;
+            if (hero == 1) game.Run("call GameView.OnClickSkill 6", "wait 3");
+            Assert.Equal(hero, view.character.id);
+            game.Run("call GameView.OnClickSkill 3", "wait 2", "call GameView.OnClickSkill 7");
+            var enemies = view.obj_LstEnemy.GetComponentsInChildren<EnemyView>();
+            Assert.True(game.Within(5, () => enemies.Any(e => e.isHitSpecial)), "final of hero " + hero);
+            if (hero == 1) continue;
+            game.Run("wait 3");
+            float health = view.HealthEnemy;
+            view.Mana = view.MaxManaPL;
+            game.Run("call GameView.OnClickSkill 4");
+            Assert.True(game.Within(4, () => view.HealthEnemy < health));
+        }
+    }
+
+    [Fact]
     public void SkillsAreRefusedWithoutManaOrWhileAnotherRuns()
     {
         var game = FightTests.Fight();
@@ -188,6 +216,9 @@ public class FightEnemyAndItemTests
         Assert.Equal(health, view.Health);
         game.Run("wait 10");
         Assert.False(view.playerView.isShield);
+        enemy.heath = enemy.healthDefault - 1;
+        Assert.True(game.Within(30, () => enemy.heath > enemy.healthDefault - 1));
+        Assert.Equal(enemy.healthDefault, enemy.heath);
     }
 
     [Fact]
@@ -272,8 +303,9 @@ public class FightEndTests
         Assert.Equal(1, Core.Model.DataManager.GetUnlockTransform(2));
         Assert.True(GameManager.instance.formDownload.isOpened);
         Assert.Equal(1, AchievementData.instance.lst[0].IsRevaled);
-        game.Run("call FormEndGame.WatchVideo", "wait 3");
+        game.Run("call FormEndGame.WatchVideo", "wait 5");
         Assert.Equal(500 + 2 * reward, ConfigManager.instance.Gold);
+        Assert.Equal(Core.Util.Utils.ConvertToMoneyString((2 * reward).ToString()), end.txt_GoldTotal.text);
     }
 
     [Fact]
@@ -362,7 +394,8 @@ public class FightFormTests
         Assert.False(view.isChangeMap);
 
         game.Run("wait 3");
-        manager.formBean.Open();
+        game.Run("call FormBean.Open");
+        Assert.True(manager.formBean.isOpened);
         Assert.True(view.isChangeMap);
         view.Mana = 0;
         game.Run("call FormBean.WatchVideo", "wait 3");

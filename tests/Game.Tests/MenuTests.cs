@@ -109,6 +109,17 @@ public class MenuTests
         Assert.Contains("open: FormHome", game.Run("call FormStoryPlay.BackHome", "wait 1", "show"));
         Assert.Contains("open: FormLoading", game.Run("call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "show"));
     }
+
+    [Fact]
+    public void StoryMapShowsEveryEnemyOfTheLastLevel()
+    {
+        var game = new Session();
+        PlayerPrefs.SetInt("levelCurrent0", 59);
+        PlayerPrefs.SetInt("levelPre0", 59);
+        game.Run("wait 2", "call UIManager.OpenStoryMode", "wait 5");
+        Assert.Equal("LEVEL 60", game.Shown("popupLevel/txtLevel"));
+        Assert.Equal("enemy25", UIManager.instance.formStoryPlay.popupLevel.lstImgEnemy4[3].overrideSprite.name);
+    }
 }
 
 public class MenuRewardTests

@@ -34,6 +34,7 @@ public class SampleTests
         Assert.Contains("Jump was pressed.", log);
         Assert.Contains("Received event: KeyDown", log);
         Assert.DoesNotContain("Jump was pressed.", game.Run("key A"));
+        Assert.DoesNotContain("Received event: MouseDown", game.Run("touch 0 0", "release"));
 
         punch.sendNotification("toggleEnable");
         Assert.False(toggle.gameObject.activeSelf);
@@ -63,7 +64,7 @@ public class SceneHelperTests
         game.Run("wait 2");
         Assert.Equal(4, SetAspectRatio.current.indexScreen);
         Assert.True(Object.FindObjectOfType<SoundStart>().GetComponent<AudioSource>().isPlaying);
-        Assert.NotNull(SpriteManager.instance);
+        Assert.Same(Object.FindObjectOfType<SpriteManager>(), SpriteManager.instance);
         Assert.True(Object.FindObjectOfType<Reporter>().draws > 0);
         game.Run("call UIManager.OpenStoryMode", "wait 5", "call UIManager.OpenLoadingScene", "wait 6", "call GameManager.EndGame", "wait 3",
             "call FormEndGame.BackHome", "wait 4");
@@ -80,10 +81,20 @@ public class SceneHelperTests
     {
         var game = FightTests.Fight();
         var skills = GameView.instance.actionSkill;
+        // The enemies' special shots: one aimed at the hero, one a beam.
+        Assert.True(game.Within(60, () => Object.FindObjectOfType<SkillTarget>() != null));
+        var aimed = Object.FindObjectOfType<SkillTarget>().transform;
+        var from = aimed.position;
+        game.Run("wait 0.1");
+        Assert.True(aimed.position.x < from.x);
+        Assert.True(game.Within(60, () => Object.FindObjectOfType<Enemy_Special1>() != null));
+        var beam = Object.FindObjectOfType<Enemy_Special1>();
+        game.Run("wait 0.1");
+        Assert.True(beam.GetComponent<BoxCollider2D>().offset.x < 0);
+        Assert.True(beam.GetComponentInChildren<LineBeamAnimator>() != null);
+
         var coin = Object.Instantiate(Object.FindObjectOfType<RandomInsCoin>().obj_Coin, new Vector3(0, 5, 0), Quaternion.identity);
         var item = Object.Instantiate(GameManager.instance.petController.lstItem[0], new Vector3(2, 5, 0), Quaternion.identity);
-        var aimed = Object.Instantiate(skills.lstSkillEnemy1[2], new Vector3(3, 4, 0), Quaternion.identity);
-        var beam = Object.Instantiate(skills.lstSkillEnemy1[3], new Vector3(3, 5, 0), Quaternion.identity);
         var linear = Object.Instantiate(skills.lstSkillEnemy1[1], new Vector3(6, 5, 0), Quaternion.identity);
         var wave = Object.Instantiate(skills.lstSkillSongoku[2], new Vector3(-6, 5, 0), Quaternion.identity);
         var blast = Object.Instantiate(skills.lstSkillSongoku[3], new Vector3(-6, 5, 0), Quaternion.identity);
@@ -94,8 +105,6 @@ public class SceneHelperTests
         game.Run("wait 0.3");
         Assert.NotEqual(0, coin.transform.eulerAngles.y);
         Assert.NotEqual(0, item.transform.eulerAngles.z);
-        Assert.True(aimed.transform.position.x < 3);
-        Assert.True(beam.GetComponent<BoxCollider2D>().offset.x < 0);
         Assert.True(linear.transform.position.x < 6);
         Assert.True(wave.transform.position.x > -6);
         Assert.True(kame.transform.GetChild(1).GetComponent<LineRenderer>().GetPosition(1).z > 0);
@@ -106,10 +115,13 @@ public class SceneHelperTests
         Assert.NotEqual(start, dragon.transform.position);
         Assert.True(blast.transform.GetChild(2).localScale.x > 1);
         Assert.True(shock == null);
-        var hero = GameView.instance.playerView.GetComponent<Game.Setup.SpineColors.ChangeColorSpine>();
-        hero.SetAlphaAnim(0.5f);
-        Assert.Equal(0.5f, GameView.instance.playerView.skeletonAnimation.Skeleton.A);
-        Assert.NotNull(SpineController.instance);
+        var skeleton = GameView.instance.playerView.skeletonAnimation.Skeleton;
+        GameView.instance.playerView.GetComponent<Game.Setup.SpineColors.ChangeColorSpine>().StartHideShow(1);
+        game.Run("wait 0.2");
+        Assert.True(skeleton.A < 1);
+        game.Run("wait 3");
+        Assert.Equal(1, skeleton.A);
+        Assert.Same(Object.FindObjectOfType<SpineController>(), SpineController.instance);
         var clouds = Object.FindObjectsOfType<CloudMove>();
         Assert.Equal(12, clouds.Length);
         var cloud = clouds[0].transform.position;

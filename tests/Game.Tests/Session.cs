@@ -20,12 +20,19 @@ public class Session
         start = new Start(prefsFile, Output.Add);
     }
 
-    /// <summary>Runs the commands, one a line, and returns what they printed.</summary>
+    /// <summary>Runs the commands, one a line, and returns what they printed; fails on an exception the engine logged.</summary>
     public List<string> Run(params string[] commands)
     {
-        int from = Output.Count;
+        int from = Output.Count, errors = Engine.Errors.Count;
         foreach (var c in commands) start.Command(c);
+        NoExceptionSince(errors);
         return Output.Skip(from).ToList();
+    }
+
+    static void NoExceptionSince(int errors)
+    {
+        var thrown = Engine.Errors.Skip(errors).Where(e => System.Text.RegularExpressions.Regex.IsMatch(e, @"^\w*Exception: ")).ToList();
+        Assert.True(thrown.Count == 0, string.Join("\n", thrown));
     }
 
     /// <summary>The text shown at the end of a path, as `show` prints it.</summary>
@@ -38,12 +45,17 @@ public class Session
     /// <summary>Runs frames until the condition holds, for at most the given seconds.</summary>
     public bool Within(float seconds, System.Func<bool> condition)
     {
-        for (float t = 0; t < seconds; t += Engine.FrameTime)
+        int errors = Engine.Errors.Count;
+        try
         {
-            if (condition()) return true;
-            Engine.Frame();
+            for (float t = 0; t < seconds; t += Engine.FrameTime)
+            {
+                if (condition()) return true;
+                Engine.Frame();
+            }
+            return condition();
         }
-        return condition();
+        finally { NoExceptionSince(errors); }
     }
 
     public T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }
