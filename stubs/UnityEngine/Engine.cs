@@ -581,9 +581,9 @@ namespace UnityEngine
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
+                    if (!cols[i].isTrigger && !cols[j].isTrigger || cols[i].go == cols[j].go) continue;
                     Bounds a = cols[i].bounds, b = cols[j].bounds;
-                    if ((cols[i].isTrigger || cols[j].isTrigger) && cols[i].go != cols[j].go && a.Intersects(b)
-                        && Math.Abs(a.center.z - b.center.z) <= (a.size.z + b.size.z) / 2) now.Add((cols[i], cols[j]));
+                    if (a.Intersects(b) && Math.Abs(a.center.z - b.center.z) <= (a.size.z + b.size.z) / 2) now.Add((cols[i], cols[j]));
                 }
             var was = triggers;
             triggers = now;
