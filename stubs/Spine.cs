@@ -68,6 +68,7 @@ namespace Spine
         public float TimeScale = 1f;
         internal Component owner;
         TrackEntry current;
+        List<KeyValuePair<float, string>> currentEvents;
         bool hooked;
         string Skeleton { get { var sa = owner as Unity.SkeletonAnimation; return sa != null && sa.skeletonDataAsset != null ? sa.skeletonDataAsset.name : ""; } }
 
@@ -78,6 +79,7 @@ namespace Spine
                 TrackIndex = trackIndex, Loop = loop,
                 Animation = new Animation { Name = animationName, Duration = SpineAnimations.Duration(Skeleton, animationName) }
             };
+            currentEvents = SpineAnimations.Events(Skeleton, animationName);
             if (!hooked) { hooked = true; Engine.Tickers += Tick; }
             Start?.Invoke(current);
             return current;
@@ -91,7 +93,7 @@ namespace Spine
             float scale = TimeScale * (owner is Unity.SkeletonAnimation sa ? sa.timeScale : 1f);
             float before = entry.TrackTime, now = before + dt * scale * entry.TimeScale, length = entry.Animation.Duration;
             entry.TrackTime = now;
-            var events = SpineAnimations.Events(Skeleton, entry.Animation.Name);
+            var events = currentEvents;
             float cycleStart = entry.Loop && length > 0 ? (float)Math.Floor(before / length) * length : 0;
             foreach (var e in events)
             {
