@@ -61,7 +61,7 @@ public class ActionSkill : MonoBehaviour
 					GameObject Obj_skill = pfbSkill1.Spawn (posStart);
 					SkillSingleNew skillSingleNew = Obj_skill.GetComponent<SkillSingleNew> ();
 
-					IGetDamages damePL1 = (IGetDamages)pfbSkill1.GetComponent<IGetDamages>();
+					IGetDamages damePL1 = (IGetDamages)Obj_skill.GetComponent<IGetDamages>();
 				
 					// Scales by hero form: 1.4^(levelTransform+1). For example, dameSkillSingle
 					// 100 at levelTransform 1 gives 100 × 1.96 = 196.

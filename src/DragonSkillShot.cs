@@ -62,14 +62,12 @@ public class DragonSkillShot : MonoBehaviour
 		{
 			obj_enemy = _gameView.obj_LstEnemy.transform.GetChild(0).gameObject;
 		}
-		// GetChild(0) throws when obj_LstPlayer is empty, so the null check does not cover that
-		// case.
-		if (_gameView.obj_LstPlayer.transform.GetChild(0).gameObject != null)
+		if (_gameView.obj_LstPlayer.transform.childCount > 0)
 		{
 			obj_Player = _gameView.obj_LstPlayer.transform.GetChild(0).gameObject;
 		}
 		Init();
-		StartCoroutine(DoAppearDragon());
+		StartCoroutine("DoAppearDragon");
 		StartCoroutine(DoDisAppearDragon());
 		SoundManager.PlaySound(audioSource);
 	}
@@ -126,9 +124,7 @@ public class DragonSkillShot : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1.4f);
 		isOut = true;
-		// A freshly created iterator is passed here, so the running DoAppearDragon is not the one
-		// stopped.
-		StopCoroutine(DoAppearDragon());
+		StopCoroutine("DoAppearDragon");
 		float timeMoveDir = 0f;
 		float y;
 		if (!isForBoss)
@@ -140,7 +136,7 @@ public class DragonSkillShot : MonoBehaviour
 			}
 			else
 			{
-				y = Utils.GetYInVectorIntoTwoPoint(_gameView.playerView.transform.position, _gameView.lstPosEnemy[0], _gameView.lstPosEnemy[0].x);
+				y = Utils.GetYInVectorIntoTwoPoint(_gameView.playerView.transform.position, _gameView.lstPosEnemy[0], _gameView.lstPosEnemy[0].x + 4f);
 				posNew = new Vector3(_gameView.lstPosEnemy[0].x + 4f, y);
 			}
 			// The tween time scales with distance, 0.05 s per unit here and 0.02 for the boss

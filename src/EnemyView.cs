@@ -203,8 +203,9 @@ public class EnemyView : cfxNotificationIntegratedReceiver
             float maxRayDistance = Mathf.Infinity;
             // Layer 2 is Unity's built-in Ignore Raycast layer.
             int layerMask = 1 << 2;
-            // The 3D physics raycast checks the tag and enforces timeRateClick between taps.
-            if (Physics.Raycast(ray, out hit, maxRayDistance, layerMask) && hit.collider.gameObject.tag != "moveZone" && hit.collider.gameObject.tag == "Enemy" && Time.time >= timedelay)
+            // The 3D physics raycast checks that the tap hit this enemy and enforces timeRateClick
+            // between taps.
+            if (Physics.Raycast(ray, out hit, maxRayDistance, layerMask) && hit.collider.gameObject.tag != "moveZone" && hit.collider.gameObject.tag == "Enemy" && hit.collider.gameObject == gameObject && Time.time >= timedelay)
             {
                 // Both the raycast path and OnMouseDown share timedelay, so one tap can't fire
                 // twice within 0.5 s.

@@ -38,20 +38,20 @@ public class FormInfor : cfxNotificationIntegratedReceiver {
     public override void OnNotification(string notificationName)
     {
         if (notificationName == "changehealth") {
-            StopCoroutine(CheckHealthPL());
-            StartCoroutine(CheckHealthPL());
+            StopCoroutine("CheckHealthPL");
+            StartCoroutine("CheckHealthPL");
         }
 
         if (notificationName == "changemana")
         {
-            StopCoroutine(IECheckManaPlayer());
-            StartCoroutine(IECheckManaPlayer());
+            StopCoroutine("IECheckManaPlayer");
+            StartCoroutine("IECheckManaPlayer");
         }
 
         if (notificationName == "changehealthEnemy")
         {
-            StopCoroutine(CheckHealthEnemy());
-            StartCoroutine(CheckHealthEnemy());
+            StopCoroutine("CheckHealthEnemy");
+            StartCoroutine("CheckHealthEnemy");
         }
 
         base.OnNotification(notificationName);

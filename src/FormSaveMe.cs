@@ -53,7 +53,7 @@ public class FormSaveMe : FormBase {
         // last.
         goldReborn += gold_Add;
         txt_costCoins.text = "-" + goldReborn;
-        StartCoroutine(IESaveMe());
+        StartCoroutine("IESaveMe");
     }
 
     /// <summary>
@@ -111,7 +111,7 @@ public class FormSaveMe : FormBase {
             string index = "buyReborn_Usesgem_" + goldReborn.ToString();
             CC_Interface.Current.SpendVirtualCurrency(index);
 
-            StopCoroutine(IESaveMe());
+            StopCoroutine("IESaveMe");
             gameManager.UpdateGold();
             gameManager.RebornHero();
         }

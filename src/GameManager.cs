@@ -158,14 +158,14 @@ public class GameManager : cfxNotificationIntegratedReceiver
     void Update()
     {
         // While slomoDur runs down on unscaled time, the slowed time scale is held; afterwards it
-        // climbs back by 5 per real second.
+        // climbs back by 5 per real second, up to 1.
         if (slomoDur > 0)
         {
             slomoDur = slomoDur - Time.unscaledDeltaTime;
         }
         else if (Time.timeScale < 1)
         {
-            Time.timeScale = Time.timeScale + Time.unscaledDeltaTime * 5;
+            Time.timeScale = Mathf.Min(1f, Time.timeScale + Time.unscaledDeltaTime * 5);
         }
 
         if (!isEndGame && !gameView.isChangeMap)
@@ -209,7 +209,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
     public void SetPercentBoss()
     {
         // Snaps enemy health onto a grid of countPercent_HealthEN equal steps, e.g. max 1000 with
-        // 10 steps gives steps of 100. Health below one step is raised to exactly one step.
+        // 10 steps gives steps of 100. Health between two steps is raised to the upper one.
         // countPercent_HealthEN must be nonzero.
         float phanmuc = gameView.MaxHealthEnemy / countPercent_HealthEN;
         float sodu = gameView.HealthEnemy % phanmuc;
@@ -217,7 +217,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
         {
             if (sodu != 0)
             {
-                sodu = sodu + 1;
+                sodu = (gameView.HealthEnemy - sodu) / phanmuc + 1;
                 gameView.HealthEnemy = phanmuc * sodu;
             }
             else

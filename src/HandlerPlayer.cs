@@ -406,7 +406,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
                 GameManager.instance.soundUI.PlayListSoundUi(2);
                 // Transforming needs no mana and does not look at isChangeMap; it is only blocked
                 // by another action in progress or by having reached the configured top level.
-                if (!playerView.isSpecialSkill && !playerView.isNormalSkill && !playerView.isAttackMelee && playerView.levelTransform < ConfigManager.instance.LvChar)
+                if (!playerView.isTransform && !playerView.isSpecialSkill && !playerView.isNormalSkill && !playerView.isAttackMelee && playerView.levelTransform < ConfigManager.instance.LvChar)
                 {
                     HandlerSoundTu(gameView.character.id, 4);
 

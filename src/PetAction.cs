@@ -86,7 +86,7 @@ public class PetAction : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        if(gameView.obj_LstEnemy.transform.GetChild(0).gameObject != null && isStarted)
+        if(gameView.obj_LstEnemy.transform.childCount > 0 && isStarted)
         {
             transform.position = Vector3.MoveTowards(transform.position, posEnemy.position, 6 * Time.deltaTime);
         }

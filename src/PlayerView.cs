@@ -185,7 +185,7 @@ public class PlayerView : cfxNotificationIntegratedReceiver
                 isMoving = true;
                 endPoint = hit.point;
             }
-            if (isMoving && !Mathf.Approximately(trans.position.magnitude, endPoint.magnitude))
+            if (isMoving && !Mathf.Approximately(Vector3.Distance(trans.position, endPoint), 0f))
             {
                 // The step fraction grows as the distance shrinks. Inside FixedUpdate,
                 // Time.deltaTime is the fixed step. Example: 0.02 * 60 / (2 speed * 3 units) = 0.2
@@ -372,7 +372,7 @@ public class PlayerView : cfxNotificationIntegratedReceiver
         if (coll.gameObject.tag == "enemy_skillspecial" && !gameView.isChangeMap && !isShield)
         {
             dameHit = (float)gameView.EN_dameSkill3 * 0.01f;
-            TakeDamage((float)gameView.maxManaEnemy * dameHit, coll.contacts[0].point, isSpecial: false);
+            TakeDamage((float)gameView.maxManaEnemy * dameHit, coll.contacts[0].point, isSpecial: true);
             sendNotification("changehealth");
         }
         // Item pickups are skipped once the game has ended or during a map change, and the item

@@ -60,6 +60,10 @@ public class SkillCollisioControl : MonoBehaviour
                 {
                     GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity) as GameObject;
 
+                    if (hitEff != null) {
+                        Destroy(hitEff, 0.5f);
+                    }
+
                     if (coll.gameObject.transform.root != coll.gameObject.transform) {
                         Destroy(coll.gameObject.transform.parent.gameObject);
                     } else {

@@ -94,6 +94,23 @@ public class FightSkillTests
     }
 
     [Fact]
+    public void SonKuhsMultiShotGivesEachOfItsFiveCopiesTheDamage()
+    {
+        var game = FightTests.Fight(() =>
+        {
+            PlayerPrefs.SetInt("isFirstLoad", 1);
+            PlayerPrefs.SetInt("characterlevel1", 6);
+            PlayerPrefs.SetInt("unlocktransform1", 1);
+            PlayerPrefs.SetInt("tutorial_trans", 1);
+        });
+        game.Run("call GameView.OnClickSkill 6", "wait 3", "call GameView.OnClickSkill 2");
+        Assert.True(game.Within(3, () => Object.FindObjectsOfType<SkillSingleNew>().Length == 5));
+        var damage = Object.FindObjectsOfType<SkillSingleNew>().Select(c => c.GetComponent<InforDameSkill>().damage).ToArray();
+        Assert.True(damage[0] > 0);
+        Assert.All(damage, d => Assert.Equal(damage[0], d));
+    }
+
+    [Fact]
     public void SkillsAreRefusedWithoutManaOrWhileAnotherRuns()
     {
         var game = FightTests.Fight();
@@ -162,7 +179,9 @@ public class FightMoveTests
         game.Run("call ButtonTransform.HandlerSkill", "wait 3");
         Assert.Equal("Son-Kuh", view.character.name);
         Assert.Equal(1, view.playerView.levelTransform);
-        for (int i = 2; i <= 7; i++) game.Run("call ButtonTransform.HandlerSkill", "wait 3");
+        game.Run("call ButtonTransform.HandlerSkill", "wait 0.3", "call ButtonTransform.HandlerSkill", "wait 3");
+        Assert.Equal(2, view.playerView.levelTransform);
+        for (int i = 3; i <= 7; i++) game.Run("call ButtonTransform.HandlerSkill", "wait 3");
         Assert.Equal(6, view.playerView.levelTransform);
         Assert.Equal("ssj_5", view.playerView.skeletonAnimation.Skeleton.Skin.Name);
         Assert.Equal(6400, view.MaxHealth);
@@ -356,6 +375,20 @@ public class FightEndTests
     }
 
     [Fact]
+    public void ARevivalBoughtAtTheLastSecondStopsTheCountdown()
+    {
+        var game = FightTests.Fight();
+        var view = GameView.instance;
+        var manager = GameManager.instance;
+        ConfigManager.instance.Gem = 10;
+        view.playerView.TakeDamage(5000, Vector2.zero, false);
+        Assert.True(game.Within(15, () => manager.formSaveMe.txt_Count.text == "0"));
+        game.Run("wait 0.8", "call FormSaveMe.BtnBuyReborn", "wait 5");
+        Assert.True(view.thePlayer.activeSelf);
+        Assert.False(manager.formEndGame.isOpened);
+    }
+
+    [Fact]
     public void EachExitReturnsToItsMenuScreenWithTheNewGoldAndLevel()
     {
         foreach (var exit in new[] { "BackHome", "BackMap", "BackShop" })
@@ -377,6 +410,18 @@ public class FightEndTests
 
 public class FightFormTests
 {
+    [Fact]
+    public void RepeatedManaNoticesStepTheBarOnceAFrame()
+    {
+        var game = FightTests.Fight();
+        var view = GameView.instance;
+        view.Mana = view.MaxManaPL / 2;
+        for (int i = 0; i < 3; i++) GameManager.instance.UpdateMana();
+        game.Run("wait 0.1");
+        Assert.True(GameManager.instance.formInfor.img_ManaPL.fillAmount > 0.85f);
+        Assert.True(game.Within(1, () => Mathf.Abs(GameManager.instance.formInfor.img_ManaPL.fillAmount - 0.5f) < 0.02f));
+    }
+
     [Fact]
     public void TheFightsTutorialsAndPopupsDoTheirPart()
     {

@@ -143,8 +143,9 @@ namespace Game.Setup.SpineColors
         public virtual void StartAutoSetColor(float _timeToChange)
         {
             TimeChangeColor = _timeToChange;
+            if (!IsChangeColor)
+                StartCoroutine(AutoChange(_timeToChange));
             IsChangeColor = true;
-            StartCoroutine(AutoChange(_timeToChange));
         }
 
         public virtual void SetHitColor()
