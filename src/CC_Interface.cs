@@ -52,8 +52,8 @@ public class CC_Interface : MonoBehaviour {
 	private void HandleRemoteUpdate() {
 		timeToWatchSpin = RemoteSettings.GetFloat("timeToWatchSpin");
 		timeToWatchFree = RemoteSettings.GetFloat("timeToWatchFree");
-		timeShopCoin = RemoteSettings.GetFloat("timeShopBean");
-		timeShopBeans = RemoteSettings.GetFloat("timeShopCoin");
+		timeShopCoin = RemoteSettings.GetFloat("timeShopCoin");
+		timeShopBeans = RemoteSettings.GetFloat("timeShopBean");
 		timePlay = RemoteSettings.GetFloat("timePlay");
 		multiMoreDame = RemoteSettings.GetFloat("multimoredame");
 		levelAddMoreDame = RemoteSettings.GetFloat("levelmoredame");
@@ -357,12 +357,14 @@ public class CC_Interface : MonoBehaviour {
 		// download already in flight.
 		WWW w = new WWW(UrlIconMoreGame);
 		yield return w;
-		if (w.texture != null) {
+		Texture2D texture = w.texture;
+		if (texture != null) {
 			// A failure in sprite creation is swallowed, and the image keeps its previous sprite.
 			try {
-				img.sprite = Sprite.Create(w.texture, new Rect(0, 0, w.texture.width, w.texture.height), new Vector2());
+				img.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2());
 			} catch { }
 		}
+		w.Dispose();
 	}
 
 	private void RandomApp() {
@@ -379,7 +381,7 @@ public class CC_Interface : MonoBehaviour {
 	}
 
 	public void RandomIconMoregame(Image img) {
-		StartCoroutine(RandomMoreGame(img));
+		StartCoroutine("RandomMoreGame", img);
 	}
 
 	/// <summary>
@@ -396,7 +398,7 @@ public class CC_Interface : MonoBehaviour {
 	}
 
 	public void StopRandomIcon() {
-		this.CancelInvoke();
+		StopCoroutine("RandomMoreGame");
 	}
 	public void clickMoreGame() {
 		Application.OpenURL(UrlMoreGame);
@@ -406,12 +408,14 @@ public class CC_Interface : MonoBehaviour {
 	IEnumerator createIconPush(Image img) {
 		WWW w = new WWW(linkIconPush);
 		yield return w;
+		Texture2D texture = w.texture;
 		// img is checked because the popup image may be destroyed while the download is running.
-		if (w.texture != null && img != null) {
+		if (texture != null && img != null) {
 			try {
-				img.sprite = Sprite.Create(w.texture, new Rect(0, 0, w.texture.width, w.texture.height), new Vector2());
+				img.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2());
 			} catch { }
 		}
+		w.Dispose();
 	}
 
 	public void EnablePushPopup(Text txt_push, Image imgPush) {

@@ -29,7 +29,7 @@ public class SetAspectRatio : MonoBehaviour
 		float currentRatio = cam.aspect;
 		// Rounded to two decimals first, so a 1.7778 aspect reads as "1.78". Substring(0, 4)
 		// assumes one integer digit before the point.
-		string sr = currentRatio.ToString ("F2");
+		string sr = currentRatio.ToString ("F2", System.Globalization.CultureInfo.InvariantCulture);
 		screenRatio = sr.Substring (0, 4);
 		Debug.Log (screenRatio);
 		switch (screenRatio)

@@ -142,6 +142,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, null, false)); }
+        public Coroutine StartCoroutine(string methodName, object value) { return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value, true)); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }

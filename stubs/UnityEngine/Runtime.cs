@@ -483,7 +483,7 @@ namespace UnityEngine
     }
 
     /// <summary>Network downloads fail: there is no network here.</summary>
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, System.IDisposable
     {
         public string url;
         public string error = "no network";
@@ -491,6 +491,7 @@ namespace UnityEngine
         public string text { get { return ""; } }
         public bool isDone { get { return true; } }
         public WWW(string url) { this.url = url; }
+        public void Dispose() { }
         public override bool keepWaiting { get { return false; } }
     }
 

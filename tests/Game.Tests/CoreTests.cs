@@ -34,6 +34,12 @@ public class CoreTests
         Assert.Equal(330, Utils.Get360Angle(-30));
         Assert.Equal(360, Utils.Get360Angle(360));
         Assert.Equal(1, Utils.RollChance(0, 1));
+        int a = 0, b = 0, c = 0;
+        Utils.GetStringToInt("10-15-20", ref a, ref b, ref c);
+        Assert.Equal(new[] { 10, 15, 20 }, new[] { a, b, c });
+        bool f1 = true, f2 = true, f3 = true, f4 = true, f5 = true, f6 = true;
+        Utils.SetFalseBool(ref f1, ref f2, ref f3, ref f4, ref f5, ref f6);
+        Assert.False(f1 || f2 || f3 || f4 || f5 || f6);
     }
 
     class Listener : IObserver
@@ -47,13 +53,14 @@ public class CoreTests
     {
         var game = new Session();
         var network = Core.Model.Singleton<NetworkManager>.Instance;
-        game.Run("wait 0.1");
         var listener = new Listener();
-        var gone = new Listener();
         network.RegisterObsever(listener);
+        game.Run("wait 0.1");
+        var gone = new Listener();
         network.RegisterObsever(gone);
         network.UnRegisterObsever(gone);
-        Engine.Call(network, "CheckConnection");
+        network.StartCoroutine((System.Collections.IEnumerator)Engine.Call(network, "CheckConnection"));
+        game.Run("wait 0.1");
         Assert.Equal(new[] { false }, listener.heard);
         Assert.Empty(gone.heard);
         Assert.False(network.IsConnected());

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Net;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +10,7 @@ namespace Core.Network
 		public class NetworkManager : Singleton<NetworkManager>, INetwork
 		{
 				private	bool					isConnected;
-				private	List<IObserver>			listObsever;
+				private	List<IObserver>			listObsever = new List<IObserver> ();
 				/// <summary>
 				/// Minutes since the Unix epoch at creation. Update runs a check once at least 2
 				/// minutes have passed since this value, e.g. saved 1000.0, next check at 1002.0.
@@ -36,30 +37,22 @@ namespace Core.Network
 				{
 						if ((DateTime.UtcNow - Jan1st1970).TotalMinutes - timeSave >= 2) {
 								timeSave = (DateTime.UtcNow - Jan1st1970).TotalMinutes;
-								CheckConnection ();
+								StartCoroutine (CheckConnection ());
 						}
 				}
 
 				/// <summary>
-				/// OpenRead is synchronous, so the frame waits for it. Any exception counts as
-				/// disconnected. Observers are notified after every check, even when the state did
+				/// The request runs across frames, so the game does not wait for it. Any error counts
+				/// as disconnected. Observers are notified after every check, even when the state did
 				/// not change.
 				/// </summary>
-				void CheckConnection()
+				IEnumerator CheckConnection()
 				{
 					
-					try{
-						using (WebClient client = new WebClient ()) {
-							using (WebClient httpConnect = new WebClient()) {
-								using (var stream = httpConnect.OpenRead ("http://www.google.com")) {
-									isConnected = true;
-
-								}
-							}
-						}
-					}catch {
-						isConnected = false;
-					}
+					WWW httpConnect = new WWW ("http://www.google.com");
+					yield return httpConnect;
+					isConnected = string.IsNullOrEmpty (httpConnect.error);
+					httpConnect.Dispose ();
 
 					NotifyObsever ();
 				}
