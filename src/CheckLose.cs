@@ -18,8 +18,9 @@ public class CheckLose : MonoBehaviour {
 	}
     void OnDisable()
     {
-        // Resets the counter only when disabled for a reason other than a level load.
-        if (Application.isLoadingLevel == false)
+        // Resets the counter only when the kept instance is disabled for a reason other than a
+        // level load; a duplicate destroying itself leaves it alone.
+        if (this == instance && Application.isLoadingLevel == false)
         {
             PlayerPrefs.SetInt("countmatchlose", 0);
         }

@@ -286,7 +286,10 @@ public class FormCoins : FormBase
                 countdowntime_Video = 0;
                 PlayerPrefs.SetString("Watchedvideo_Shop", string.Empty);
             }
-            StartCoroutine(CountDownTimer_Video());
+            if (!obj_timeWatchVideo_coin.activeInHierarchy)
+            {
+                StartCoroutine(CountDownTimer_Video());
+            }
         }
         else
         {
@@ -318,7 +321,10 @@ public class FormCoins : FormBase
                 countdowntime_Video_Beans = 0;
                 PlayerPrefs.SetString("Watchedvideo_ShopBeans", string.Empty);
             }
-            StartCoroutine(CountDownTimer_VideoBeans());
+            if (!obj_timewatchVideo_bean.activeInHierarchy)
+            {
+                StartCoroutine(CountDownTimer_VideoBeans());
+            }
         }
         else
         {

@@ -187,8 +187,8 @@ public class FormDailyReward : FormBase
 
             txt_gold.text = string.Empty + item.GiftReward;
 
-            // Rewards of 100 or more get the first sprite; smaller ones get the second.
-            if (item.GiftReward >=100)
+            // Rewards of 50 or more, paid in gold, get the first sprite; smaller ones get the second.
+            if (item.GiftReward >=50)
             {
                 iconCoin.overrideSprite = lstSprType[0];
                
@@ -207,6 +207,11 @@ public class FormDailyReward : FormBase
                 img_slue.SetActive(false);
                 txt_Des.color = new Color32(255, 255, 255, 255);
                 bntClaim.SetActive(false);
+            }
+            else
+            {
+                img_isClaim.SetActive(false);
+                bntClaim.SetActive(true);
             }
         }
     }
@@ -252,8 +257,7 @@ public class FormDailyReward : FormBase
         }
         int gift = DailyrewardData.instance.lst[id].GiftReward;
 
-        // Rewards of 50 or more go to gold, smaller ones to gems; this threshold differs from the
-        // 100 used for the icon, so a 60 reward pays gold under the gem sprite.
+        // Rewards of 50 or more go to gold, smaller ones to gems, as their icon shows.
         if (gift >= 50)
         {
             configManager.Gold += gift;

@@ -82,7 +82,8 @@ public class FormFreeCoins : FormBase {
                 countdownTime = 0;
                 PlayerPrefs.SetString("Watchedvideo_Free", string.Empty);
             }
-            StartCoroutine(CountDownTimer());
+            StopCoroutine("CountDownTimer");
+            StartCoroutine("CountDownTimer");
         }
         else
         {
@@ -163,7 +164,7 @@ public class FormFreeCoins : FormBase {
         if (!obj_timeWatchVideo_coin.activeInHierarchy)
         {
             
-            StartCoroutine(CountDownTimer());
+            StartCoroutine("CountDownTimer");
         }
     }
 

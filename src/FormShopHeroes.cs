@@ -256,6 +256,7 @@ public class FormShopHeroes : FormBase {
 			looker2.skeletonAnim.gameObject.SetActive (true);
 			looker2.avt.gameObject.SetActive (false);
 
+			costTranform = lstCostVegeta [0];
 			break;
 		}
 
@@ -267,7 +268,7 @@ public class FormShopHeroes : FormBase {
 
 		if (PlayerPrefs.GetInt("tutorial_buyheroes", 0) == 1 && configManager.IndexHero == 1 && configManager.LvChar ==0)
 		{
-				PlayerPrefs.GetInt ("tutorial_buyheroes", 2);
+				PlayerPrefs.SetInt ("tutorial_buyheroes", 2);
 		}
 		// This tutorial branch runs only while the tutorial flag is 1, hero 1 is below level 2,
 		// and there are at least 2000 coins. It preselects level LvChar + 2, the one HandlerBuy
@@ -466,7 +467,7 @@ public class FormShopHeroes : FormBase {
 			}
 		} else if (levelTransform > configManager.LvChar + fakeCount && levelTransform <= 20) {
 			popUpInfor.Open (); 
-			popUpInfor.strInfor = "You Need Unlock SSJ "+ (configManager.LvChar + 2).ToString() +" First !";
+			popUpInfor.strInfor = "You Need Unlock SSJ "+ (configManager.LvChar + fakeCount).ToString() +" First !";
 		} else if(levelTransform == 22)
 		{
 			popUpInfor.Open (); 

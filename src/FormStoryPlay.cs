@@ -147,8 +147,8 @@ public class FormStoryPlay : FormBase
 		configManager.LevelCurrent = PlayerPrefs.GetInt(UIConstant.GlobalData.levelCurrent +configManager.ChapterCurrent, 0);
 		configManager.LevelPre = PlayerPrefs.GetInt(UIConstant.GlobalData.levelPre + configManager.ChapterCurrent, 0);
 		LevelMax = PlayerPrefs.GetInt ("levelmax" + configManager.IndexHero, 0);
-		// Reaching or passing the stored maximum raises it and reports the level-up.
-		if (configManager.LevelCurrent >= LevelMax) {
+		// Passing the stored maximum raises it and reports the level-up.
+		if (configManager.LevelCurrent > LevelMax) {
 			LevelMax = configManager.LevelCurrent;
 			CC_Interface.Current.level_up (LevelMax, configManager.IndexHero);
 		}

@@ -179,8 +179,8 @@ public class ListPositionCtrl : MonoBehaviour
 
     public void ChangeTransform(int id)
     {
-        // This only runs when IndexHero is 1. Ids above 1 reuse the second skeleton with skin
-        // "ssj_" plus the id, so id 3 gives "ssj_3".
+        // This only runs when IndexHero is 1. Id 1 puts the second skeleton back in its default
+        // skin; ids above 1 reuse it with skin "ssj_" plus the id, so id 3 gives "ssj_3".
         if (confiManager.IndexHero == 1)
         {
             if(id == 0)
@@ -190,6 +190,7 @@ public class ListPositionCtrl : MonoBehaviour
             else if(id == 1)
             {
                 skeleton = uiManager.formShop.lstSkeletonHeroes[1];
+                skeleton.Skeleton.SetSkin("default");
             }
             else if(id > 1)
             {

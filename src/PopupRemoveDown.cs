@@ -41,6 +41,7 @@ public class PopupRemoveDown : PopupBase
 			btnVideo.interactable = true;
 			btnCancel.gameObject.SetActive(value: false);
 			btnUseCoin.gameObject.SetActive(value: true);
+			btnUseCoin.interactable = true;
 			img_Coin.gameObject.SetActive(value: true);
 			txt_Coin.text = string.Empty + Utils.ConvertToMoneyString(config.Gold.ToString());
 			btnUseGem.gameObject.SetActive(value: false);
@@ -54,6 +55,9 @@ public class PopupRemoveDown : PopupBase
 				btnFreeVip.gameObject.SetActive(value: true);
 				btnFreeVip.interactable = true;
 				btnUseGem.gameObject.SetActive(value: false);
+				btnCancel.gameObject.SetActive(value: true);
+				btnUseCoin.gameObject.SetActive(value: false);
+				img_Coin.gameObject.SetActive(value: false);
 				txt_GemYouHave.gameObject.SetActive(value: false);
 			}
 			else
@@ -117,6 +121,7 @@ public class PopupRemoveDown : PopupBase
 		if (config.Gold >= 2000)
 		{
 			config.Gold -= 2000;
+			btnUseCoin.interactable = false;
 			txt_Coin.text = string.Empty + Utils.ConvertToMoneyString(config.Gold.ToString());
 			if (config.LevelPre > config.LevelCurrent)
 			{
@@ -158,6 +163,7 @@ public class PopupRemoveDown : PopupBase
 				config.LevelPre = config.LevelCurrent - 1;
 			}
 		}
+		LoadSceneManager.current.isCheckShowRemove = 0;
 		StartCoroutine(delayClose());
 	}
 

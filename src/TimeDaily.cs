@@ -70,8 +70,8 @@ public class TimeDaily : MonoBehaviour {
                         }
                         else if (temp.typeBenefit == 2)
                         {
-                            // Type 2 counts free removals instead of a value; type 3 is ignored.
-                            ConfigManager.instance.FreeRemovedown++;
+                            // Type 2 adds its value in free removals; type 3 is ignored.
+                            ConfigManager.instance.FreeRemovedown += temp.valueGift;
                         }
                         else if (temp.typeBenefit == 4)
                         {

@@ -372,6 +372,9 @@ public class FightEndTests
         Assert.Equal(3, ConfigManager.instance.LevelCurrent);
         Assert.Equal(5, ConfigManager.instance.LevelPre);
         Assert.Equal(500, ConfigManager.instance.Gold);
+        game.Run("call FormEndGame.BackMap", "wait 4");
+        Assert.Equal(1, PlayerPrefs.GetInt("countmatchlose"));
+        Assert.True(UIManager.instance.popupRemoveDown.isOpened);
     }
 
     [Fact]

@@ -91,6 +91,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void ShopTutorialEndsForAHeroWithNoFormYet()
+    {
+        var game = new Session();
+        PlayerPrefs.SetInt("isFirstLoad", 1);
+        PlayerPrefs.SetInt("idChar", 1);
+        PlayerPrefs.SetInt("tutorial_buyheroes", 1);
+        game.Run("wait 2", "call ConfigManager.AddCoin 1500", "call UIManager.OpenFormShopHeroes", "wait 1.5");
+        Assert.Equal(0, ConfigManager.instance.LvChar);
+        Assert.Equal(2, PlayerPrefs.GetInt("tutorial_buyheroes"));
+        Assert.False(UIManager.instance.formTut.isOpened);
+    }
+
+    [Fact]
     public void StoryMapShowsTheLevelAndLoadsTheFight()
     {
         var game = Home();
@@ -147,7 +160,9 @@ public class MenuRewardTests
         Assert.Equal(2, ConfigManager.instance.LevelCurrent);
 
         game = AfterALoss();
-        game.Run("call ConfigManager.AddCoin 1600", "call PopupRemoveDown.UseCoin", "wait 1");
+        game.Run("call ConfigManager.AddCoin 1600", "call PopupRemoveDown.UseCoin");
+        Assert.False(UIManager.instance.popupRemoveDown.btnUseCoin.interactable);
+        game.Run("wait 1");
         Assert.Equal(100, ConfigManager.instance.Gold);
         Assert.Equal(3, ConfigManager.instance.LevelCurrent);
         Assert.Equal(2, ConfigManager.instance.LevelPre);
@@ -163,6 +178,25 @@ public class MenuRewardTests
         game.Run("call PopupRemoveDown.UseGem", "wait 1");
         Assert.Equal(1, ConfigManager.instance.Gem);
         Assert.Equal(3, ConfigManager.instance.LevelCurrent);
+    }
+
+    [Fact]
+    public void ALaterLossWithAFreePassOffersThePassOrCancel()
+    {
+        var game = AfterALoss();
+        var popup = UIManager.instance.popupRemoveDown;
+        Assert.True(popup.btnUseCoin.gameObject.activeSelf);
+        game.Run("call PopupRemoveDown.OnClickClose", "wait 1");
+        ConfigManager.instance.CountMatchLose = 2;
+        ConfigManager.instance.FreeRemovedown = 1;
+        game.Run("call UIManager.OpenStoryMode", "wait 1");
+        Assert.True(popup.isOpened);
+        Assert.True(popup.btnFreeVip.gameObject.activeSelf);
+        Assert.False(popup.btnUseCoin.gameObject.activeSelf);
+        Assert.True(popup.btnCancel.gameObject.activeSelf);
+        game.Run("call PopupRemoveDown.FreeVipUse", "wait 1");
+        Assert.Equal(3, ConfigManager.instance.LevelCurrent);
+        Assert.Equal(0, ConfigManager.instance.FreeRemovedown);
     }
 
     [Fact]
@@ -217,6 +251,9 @@ public class MenuRewardTests
         Assert.Equal(700, ConfigManager.instance.Gold);
         game.Run("call PopupInfor.OnClickOk", "call FormCoins.WatchVideoToEarnBeans", "wait 3");
         Assert.Equal(1, UIManager.instance.formcoins.CountBeans);
+        var left = TimeSpan.Parse(game.Shown("FormCoins/txt_TimeCoin"));
+        game.Run("wait 10");
+        Assert.InRange(left.TotalSeconds - TimeSpan.Parse(game.Shown("FormCoins/txt_TimeCoin")).TotalSeconds, 9, 11);
         Assert.Equal("Congratulations!\n You have received +1 bean", UIManager.instance.formcoins.popInfor.strInfor);
         Assert.True(UIManager.instance.formcoins.popInfor.isOpened);
         game.Run("call FormCoins.WatchVideoToEarnGem", "wait 3");
@@ -233,6 +270,9 @@ public class MenuRewardTests
         Assert.Contains(game.Run("call FormFreeCoins.Rate"), l => l.StartsWith("OpenURL: "));
         game.Run("call FormFreeCoins.WatchVideo", "wait 3");
         Assert.Equal(900, ConfigManager.instance.Gold);
+        var left = TimeSpan.Parse(game.Shown("formFreeCoins/txt_TimeCoin"));
+        game.Run("key Escape", "wait 0.1", "call UIManager.OpenFreeCoins", "wait 10");
+        Assert.InRange(left.TotalSeconds - TimeSpan.Parse(game.Shown("formFreeCoins/txt_TimeCoin")).TotalSeconds, 9, 11);
         game.Run("call FormFreeCoins.WatchVideoToEarnGem", "wait 3");
         Assert.Equal(4, ConfigManager.instance.Gem);
         Assert.Equal("4", game.Shown("formFreeCoins/txt_Gems"));
@@ -272,7 +312,10 @@ public class MenuProgressTests
         Assert.Equal(600, ConfigManager.instance.Gold);
         Assert.Equal(1, DailyrewardData.instance.lst[0].IsClaim);
         Assert.False(claim.gameObject.activeSelf);
+        UIManager.instance.formDailyReward.ResetDaily();
         Assert.Contains("open: FormHome", game.Run("wait 1", "call UIManager.CloseDailyReward", "wait 1", "show"));
+        Assert.True(claim.gameObject.activeSelf);
+        Assert.False(claim.parent.GetChild(5).gameObject.activeSelf);
     }
 
     [Fact]
