@@ -299,6 +299,7 @@ public static partial class Scenes
             var view = go.AddComponent<PlayerView>();
             view.capsulecoll = capsule;
             view.speed_Move = 2;
+            view.masklayer = 1;
             view.handlerPlayer = go.AddComponent<HandlerPlayer>();
             view.eff_khienbaove = Engine.PrefabChild(go, "eff_khienbaove");
             view.eff_khienbaove.AddComponent<ShieldCollision>();
@@ -340,6 +341,7 @@ public static partial class Scenes
             capsule.enabled = false;
             go.AddComponent<BoxCollider>().size = new Vector3(1.5f, 2, 1);
             go.tag = "Enemy";
+            go.layer = 2;
             var view = go.AddComponent<EnemyView>();
             view.handlerEnemy = go.AddComponent<HandlerEnemy>();
             view.aiStates = go.AddComponent<AIStates>();

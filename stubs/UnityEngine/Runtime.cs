@@ -475,7 +475,7 @@ namespace UnityEngine
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
             hit = default(RaycastHit);
-            var c = Engine.Colliders3D().FirstOrDefault(x => x.bounds.Contains(ray.origin));
+            var c = Engine.Colliders3D().FirstOrDefault(x => (layerMask & (1 << x.go.layer)) != 0 && x.bounds.Contains(ray.origin));
             if (c == null) return false;
             hit = new RaycastHit { collider = c, point = new Vector3(ray.origin.x, ray.origin.y, c.transform.position.z) };
             return true;

@@ -151,6 +151,10 @@ public class FightMoveTests
         Assert.True(view.HealthEnemy < health);
         Assert.False(view.playerView.isAttackMelee);
         Assert.True(view.thePlayer.transform.position.x < 0);
+        var second = view.obj_LstEnemy.transform.GetChild(1);
+        Assert.True(game.Within(10, () => Vector3.Distance(enemy.position, second.position) > 1));
+        game.Run(FormattableString.Invariant($"touch {second.position.x} {second.position.y}"), "release");
+        Assert.True(Vector3.Distance(view.vt_Atkmelee, second.position) < Vector3.Distance(view.vt_Atkmelee, enemy.position));
     }
 
     [Fact]
