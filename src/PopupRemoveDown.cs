@@ -46,6 +46,7 @@ public class PopupRemoveDown : PopupBase
 			txt_Coin.text = string.Empty + Utils.ConvertToMoneyString(config.Gold.ToString());
 			btnUseGem.gameObject.SetActive(value: false);
 			txt_GemYouHave.gameObject.SetActive(value: false);
+			btnFreeVip.gameObject.SetActive(value: false);
 		}
 		else if (config.CountMatchLose > 1)
 		{
@@ -62,6 +63,7 @@ public class PopupRemoveDown : PopupBase
 			}
 			else
 			{
+				btnFreeVip.gameObject.SetActive(value: false);
 				btnUseGem.gameObject.SetActive(value: true);
 				btnUseGem.interactable = true;
 				btnCancel.gameObject.SetActive(value: true);

@@ -194,7 +194,14 @@ public class MenuRewardTests
         Assert.True(popup.btnFreeVip.gameObject.activeSelf);
         Assert.False(popup.btnUseCoin.gameObject.activeSelf);
         Assert.True(popup.btnCancel.gameObject.activeSelf);
-        game.Run("call PopupRemoveDown.FreeVipUse", "wait 1");
+        game.Run("call PopupRemoveDown.OnClickClose", "wait 1");
+        ConfigManager.instance.FreeRemovedown = 0;
+        game.Run("call UIManager.OpenStoryMode", "wait 1");
+        Assert.False(popup.btnFreeVip.gameObject.activeSelf);
+        Assert.True(popup.btnUseGem.gameObject.activeSelf);
+        game.Run("call PopupRemoveDown.OnClickClose", "wait 1");
+        ConfigManager.instance.FreeRemovedown = 1;
+        game.Run("call UIManager.OpenStoryMode", "wait 1", "call PopupRemoveDown.FreeVipUse", "wait 1");
         Assert.Equal(3, ConfigManager.instance.LevelCurrent);
         Assert.Equal(0, ConfigManager.instance.FreeRemovedown);
     }
