@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Net;
 using System.Collections.Generic;
 using UnityEngine;
 using Core.Model;
