@@ -18,6 +18,19 @@ public class FightTests
         return game;
     }
 
+    /// <summary>The fight with all six of the hero's forms bought and the transform tutorial done.</summary>
+    public static Session FightWithAllForms(int hero)
+    {
+        return Fight(() =>
+        {
+            PlayerPrefs.SetInt("isFirstLoad", 1);
+            PlayerPrefs.SetInt("idChar", hero);
+            PlayerPrefs.SetInt("characterlevel" + hero, 6);
+            PlayerPrefs.SetInt("unlocktransform" + hero, 1);
+            PlayerPrefs.SetInt("tutorial_trans", 1);
+        });
+    }
+
     [Fact]
     public void StoryMapLoadsTheFightWhereTheWaveOneEnemiesMoveAndAttack()
     {
@@ -70,14 +83,7 @@ public class FightSkillTests
     {
         foreach (var hero in new[] { 1, 2 })
         {
-            var game = FightTests.Fight(() =>
-            {
-                PlayerPrefs.SetInt("isFirstLoad", 1);
-                PlayerPrefs.SetInt("idChar", hero);
-                PlayerPrefs.SetInt("characterlevel" + hero, 6);
-                PlayerPrefs.SetInt("unlocktransform" + hero, 1);
-                PlayerPrefs.SetInt("tutorial_trans", 1);
-            });
+            var game = FightTests.FightWithAllForms(hero);
             var view = GameView.instance;
             if (hero == 1) game.Run("call GameView.OnClickSkill 6", "wait 3");
             Assert.Equal(hero, view.character.id);
@@ -96,13 +102,7 @@ public class FightSkillTests
     [Fact]
     public void SonKuhsMultiShotGivesEachOfItsFiveCopiesTheDamage()
     {
-        var game = FightTests.Fight(() =>
-        {
-            PlayerPrefs.SetInt("isFirstLoad", 1);
-            PlayerPrefs.SetInt("characterlevel1", 6);
-            PlayerPrefs.SetInt("unlocktransform1", 1);
-            PlayerPrefs.SetInt("tutorial_trans", 1);
-        });
+        var game = FightTests.FightWithAllForms(1);
         game.Run("call GameView.OnClickSkill 6", "wait 3", "call GameView.OnClickSkill 2");
         Assert.True(game.Within(3, () => Object.FindObjectsOfType<SkillSingleNew>().Length == 5));
         var damage = Object.FindObjectsOfType<SkillSingleNew>().Select(c => c.GetComponent<InforDameSkill>().damage).ToArray();
