@@ -748,7 +748,7 @@ public class PetController : MonoBehaviour
             case "idle":
             // The pet throws twice more after the first throw, then idles, resets the count and
             // slides away until the next repeat.
-            if(count < 2) {
+            if(count < 3) {
                 Invoke("ChangeAnim", 1.5f);
             } else {
                 skeleGraphics.AnimationState.SetAnimation(0, "idle", true);

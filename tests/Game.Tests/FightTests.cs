@@ -223,6 +223,7 @@ public class FightEnemyAndItemTests
     public void EnemyCastsHealItAndItsShotsStopAtTheShield()
     {
         var game = FightTests.Fight();
+        GameManager.instance.petController.CancelInvoke("GoStartGift");
         var view = GameView.instance;
         var enemy = view.obj_LstEnemy.GetComponentsInChildren<EnemyView>()[0];
         enemy.heath -= 50;

@@ -167,7 +167,7 @@ namespace Game.Setup.SpineColors
         /// </summary>
         protected IEnumerator AutoChange(float _timeToChange)
         {
-            SetColor(colorAuto);
+            SetColor(colorAuto.r, colorAuto.g, colorAuto.b, IsHideShow ? mySkeleton.A : colorAuto.a);
             yield return new WaitForSeconds(speedAutoChangeColor/100);
             SetDefaultColor();
             yield return new WaitForSeconds(speedAutoChangeColor/100);
@@ -194,11 +194,11 @@ namespace Game.Setup.SpineColors
         }
 
         /// <summary>
-        /// This also resets alpha to 1.
+        /// This also resets alpha to 1, unless a hide/show pulse is running.
         /// </summary>
         public virtual void SetDefaultColor()
         {
-            SetColor(1f, 1f, 1f, 1f);
+            SetColor(1f, 1f, 1f, IsHideShow ? mySkeleton.A : 1f);
         }
     }
 }
