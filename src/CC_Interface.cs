@@ -45,8 +45,8 @@ public class CC_Interface : MonoBehaviour {
 
 	#region back door
 	private void Awake() {
-		if (Current) { DestroyImmediate(gameObject); } else { Current = this; UM_InAppPurchaseManager.Client.OnPurchaseFinished += HandlePurchaseFinished; }
-		RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate);
+		if (Current) { DestroyImmediate(gameObject); } else { Current = this; UM_InAppPurchaseManager.Client.OnPurchaseFinished += HandlePurchaseFinished;
+		RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate); }
 	}
 
 	private void HandleRemoteUpdate() {

@@ -25,7 +25,7 @@ public class CoreTests
         Assert.Equal("1.5K", Utils.GetCompactNumber(1500));
         Assert.Equal("2.5M", Utils.GetCompactNumber(2500000));
         Assert.Equal("15 K", Utils.ConvertMoney(15000));
-        Assert.Equal("10000", Utils.ConvertMoney(10000));
+        Assert.Equal("10 K", Utils.ConvertMoney(10000));
         Assert.Equal(7, Utils.GetInt(" 7 "));
         Assert.Equal(0, Utils.GetInt("7.5"));
         Assert.Equal(3, "3".GetInt());

@@ -562,14 +562,13 @@ namespace Core.Util
         public static string ConvertMoney(int gold)
         {
             string cash = string.Empty + gold;
-            // Exactly 10000 and exactly 1000000 fall through both branches and print as plain
-            // digits; 15000 prints as 15 K.
-            if (gold > 10000 && gold < 1000000)
+            // 10000 and up prints in K, 1000000 and up in M; 15000 prints as 15 K.
+            if (gold >= 10000 && gold < 1000000)
             {
                 float convert = gold / 1000f;
                 cash = convert + " K";
             }
-            else if (gold > 1000000)
+            else if (gold >= 1000000)
             {
                 float convert = gold / 1000000f;
                 cash = convert + " M";
