@@ -18,8 +18,7 @@ public class AIStates : MonoBehaviour
     /// </summary>
     public static int random_except_list(Vector3[] lst, int idnotex)
     {
-        int i = 0;
-        i = Random.Range(0, lst.Length);
+        int i = Random.Range(0, lst.Length);
         while (i.Equals(idnotex))
         {
             i = Random.Range(0, lst.Length);

@@ -44,7 +44,7 @@ public class ActionSkill : MonoBehaviour
 
 		case 0:
 			//goku kid
-			obj = Instantiate (lstSkillKidGoku [indexSkill]) as GameObject;
+			obj = Instantiate (lstSkillKidGoku [indexSkill]);
 			obj.transform.position = posStart;
 			break;
 
@@ -61,7 +61,7 @@ public class ActionSkill : MonoBehaviour
 					GameObject Obj_skill = pfbSkill1.Spawn (posStart);
 					SkillSingleNew skillSingleNew = Obj_skill.GetComponent<SkillSingleNew> ();
 
-					IGetDamages damePL1 = (IGetDamages)Obj_skill.GetComponent<IGetDamages>();
+					IGetDamages damePL1 = Obj_skill.GetComponent<IGetDamages>();
 				
 					// Scales by hero form: 1.4^(levelTransform+1). For example, dameSkillSingle
 					// 100 at levelTransform 1 gives 100 × 1.96 = 196.
@@ -111,8 +111,8 @@ public class ActionSkill : MonoBehaviour
 
 		if (obj != null) {
 
-			IGetDamages damePL = (IGetDamages)obj.GetComponent<IGetDamages>();
-			switch (obj.gameObject.tag) {
+			IGetDamages damePL = obj.GetComponent<IGetDamages>();
+			switch (obj.tag) {
 
 			case "player_skillsingle":
 
@@ -132,13 +132,13 @@ public class ActionSkill : MonoBehaviour
 				break;
 			case "player_skillspecial1":
 
-				float dameP1 = (float)gameView.playerView.handlerPlayer.dameSkillSpecial1 * 0.01f;
+				float dameP1 = gameView.playerView.handlerPlayer.dameSkillSpecial1 * 0.01f;
 				if (damePL != null)
 					damePL.GetDame (dameP1 * gameView.MaxManaPL);
 				break;
 			case "player_skillspecial2":
 
-				float dameP2 = (float)gameView.playerView.handlerPlayer.dameSkillSpecial2 * 0.01f;
+				float dameP2 = gameView.playerView.handlerPlayer.dameSkillSpecial2 * 0.01f;
 
 				if (damePL != null)
 					damePL.GetDame (dameP2 * gameView.MaxManaPL);
@@ -162,24 +162,24 @@ public class ActionSkill : MonoBehaviour
 
 			case 0:
 				//goku kid
-				obj = Instantiate (lstSkillKidGoku [indexSkill]) as GameObject;
+				obj = Instantiate (lstSkillKidGoku [indexSkill]);
 				obj.transform.position = posStart;
 				break;
 			case 1:
 				//songoku
-				obj = Instantiate (lstSkillSongoku [indexSkill], posStart, Quaternion.identity) as GameObject;
+				obj = Instantiate (lstSkillSongoku [indexSkill], posStart, Quaternion.identity);
 				obj.transform.rotation = Quaternion.Euler (0, 0, angle);
 				break;
 			case 2:
-				obj = Instantiate (lstSkillVegeta [indexSkill], posStart, Quaternion.identity) as GameObject;
+				obj = Instantiate (lstSkillVegeta [indexSkill], posStart, Quaternion.identity);
 				obj.transform.rotation = Quaternion.Euler (0, 0, angle);
 				break;
 			default:
 				break;
 			}
 			if (obj != null) {
-				IGetDamages damePL = (IGetDamages)obj.GetComponent<IGetDamages>();
-				switch (obj.gameObject.tag) {
+				IGetDamages damePL = obj.GetComponent<IGetDamages>();
+				switch (obj.tag) {
 				case "player_skillsingle":
 
 					float dame1 = gameView.playerView.handlerPlayer.dameSkillSingle * Mathf.Pow (1.4f, (gameView.playerView.levelTransform + 1));
@@ -194,13 +194,13 @@ public class ActionSkill : MonoBehaviour
 					break;
 				case "player_skillspecial1":
 
-					float dameP = (float)gameView.playerView.handlerPlayer.dameSkillSpecial1 * 0.01f;
+					float dameP = gameView.playerView.handlerPlayer.dameSkillSpecial1 * 0.01f;
 					if (damePL != null)
 						damePL.GetDame (dameP * gameView.MaxManaPL);
 					break;
 				case "player_skillspecial2":
 
-					float dameP2 = (float)gameView.playerView.handlerPlayer.dameSkillSpecial2 * 0.01f;
+					float dameP2 = gameView.playerView.handlerPlayer.dameSkillSpecial2 * 0.01f;
 
 					if (damePL != null)
 						damePL.GetDame (dameP2 * gameView.MaxManaPL);
@@ -218,19 +218,19 @@ public class ActionSkill : MonoBehaviour
 	IEnumerator IECreateObj(GameObject obj,GameObject[] lst,int index,int count,float countAction, Vector3 posStart){
 		while (count < countAction) {
 			if (index != 2) {
-				obj = Instantiate (lst [index], posStart, Quaternion.identity) as GameObject;
+				obj = Instantiate (lst [index], posStart, Quaternion.identity);
 			} else {
 				obj = lst [index].Spawn (posStart);
 			}
 			this.obj = obj;
-			IGetDamages damePL1 = (IGetDamages)obj.GetComponent<IGetDamages>();
+			IGetDamages damePL1 = obj.GetComponent<IGetDamages>();
 
-			if (obj.gameObject.tag == "player_skillMuti") {
+			if (obj.tag == "player_skillMuti") {
 				float dame1 = gameView.playerView.handlerPlayer.dameSkillMuti * Mathf.Pow (1.3f, (gameView.playerView.levelTransform + 1));
 				if (damePL1 != null)
 					damePL1.GetDame (dame1);
 			}
-			if (obj.gameObject.tag == "player_skillsingle") {
+			if (obj.tag == "player_skillsingle") {
 				float dame1 = gameView.playerView.handlerPlayer.dameSkillSingle * Mathf.Pow (1.4f, (gameView.playerView.levelTransform + 1));
 				if (damePL1 != null)
 					damePL1.GetDame (dame1);
@@ -267,8 +267,7 @@ public class ActionSkill : MonoBehaviour
         int count = 0;
         while (count < maxSkill)
         {
-            GameObject Obj_skill = null;
-            Obj_skill = Instantiate(lstSkillEnemy1[indexSkill]) as GameObject;
+            GameObject Obj_skill = Instantiate(lstSkillEnemy1[indexSkill]);
             Obj_skill.transform.position = posStart;
             
             count++;
@@ -281,8 +280,8 @@ public class ActionSkill : MonoBehaviour
     /// </summary>
     public void ActionSkill_BossPoints(int indexSkill, Vector3 posSkill1, Vector3 posSkill2){
 
-        GameObject Obj_skill1 = Instantiate(lstSkillEnemy1[indexSkill], posSkill1, Quaternion.identity) as GameObject;
-        GameObject Obj_skill2 = Instantiate(lstSkillEnemy1[indexSkill], posSkill2, Quaternion.identity) as GameObject;
+        GameObject Obj_skill1 = Instantiate(lstSkillEnemy1[indexSkill], posSkill1, Quaternion.identity);
+        GameObject Obj_skill2 = Instantiate(lstSkillEnemy1[indexSkill], posSkill2, Quaternion.identity);
         Destroy(Obj_skill1, 0.75f);
         Destroy(Obj_skill2, 0.75f);
     
@@ -294,30 +293,27 @@ public class ActionSkill : MonoBehaviour
 	/// </summary>
 	public void ActionSkillBoss (int idEnemy, int indexSkill, Vector3 posStart, float timeDir, float countAction)
 	{	
-		int count = 0;
-		GameObject obj = null;
-
-		obj = Instantiate (lstSkillEnemy1 [indexSkill]) as GameObject;
+		GameObject obj = Instantiate (lstSkillEnemy1 [indexSkill]);
 		obj.transform.position = posStart;
 
-		IGetDamages damePL = (IGetDamages)obj.GetComponent<IGetDamages>();
+		IGetDamages damePL = obj.GetComponent<IGetDamages>();
 
-		switch (obj.gameObject.tag) {
+		switch (obj.tag) {
 		case "enemy_skillsingle":
-			float dame1 = (float)gameView.EN_dameSkill1 * 0.01f * gameView.maxManaEnemy;
+			float dame1 = gameView.EN_dameSkill1 * 0.01f * gameView.maxManaEnemy;
 			if (damePL != null)
 				damePL.GetDame (dame1);
 			break;
 
 		case "enemy_skillmulti":
-			float dame2 = (float)gameView.EN_dameSkill2 * 0.01f * gameView.maxManaEnemy;
+			float dame2 = gameView.EN_dameSkill2 * 0.01f * gameView.maxManaEnemy;
 			if (damePL != null)
 				damePL.GetDame (dame2);
 			break;
 
 		case "ene_3":
 
-			float dameP2 = (float)gameView.EN_dameSkill3 * 0.01f * gameView.maxManaEnemy;
+			float dameP2 = gameView.EN_dameSkill3 * 0.01f * gameView.maxManaEnemy;
 
 			if (damePL != null)
 				damePL.GetDame (dameP2);
@@ -325,7 +321,7 @@ public class ActionSkill : MonoBehaviour
 
 		case "ene_1":
 
-			float dame1Ene1 = (float)gameView.EN_dameSkill1 * 0.01f * gameView.maxManaEnemy;
+			float dame1Ene1 = gameView.EN_dameSkill1 * 0.01f * gameView.maxManaEnemy;
 
 			if (damePL != null)
 				damePL.GetDame (dame1Ene1);

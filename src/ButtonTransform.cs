@@ -8,7 +8,7 @@ public class ButtonTransform : ButtonSkillBase
     {
         // Must run before base.Awake and needs ConfigManager.instance to exist already; the button
         // is active once LvChar is above 0.
-        isActived = ConfigManager.instance.LvChar > 0 ? true : false;
+        isActived = ConfigManager.instance.LvChar > 0;
         base.Awake();
     }
 

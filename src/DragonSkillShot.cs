@@ -74,7 +74,7 @@ public class DragonSkillShot : MonoBehaviour
 
 	public void Init()
 	{
-		trans = base.transform;
+		trans = transform;
 		camTrans = GameObject.Find("Main Camera").transform;
 		// Unparented so the shot moves in world space and is not dragged along by its spawner.
 		trans.parent = null;
@@ -95,7 +95,7 @@ public class DragonSkillShot : MonoBehaviour
 		if (!isOut)
 		{
 			// isOut stops retargeting once the exit tween owns the motion.
-			if (RangleToTarget() < 0.5f)
+			if (RangeToTarget() < 0.5f)
 			{
 				FindTarget();
 				return;
@@ -131,8 +131,8 @@ public class DragonSkillShot : MonoBehaviour
 		{
 			if (GameView.instance.obj_LstEnemy.transform.childCount != 0)
 			{
-				y = Utils.GetYInVectorIntoTwoPoint(_gameView.playerView.transform.position, _gameView.obj_LstEnemy.transform.GetChild(0).transform.position, _gameView.obj_LstEnemy.transform.GetChild(0).transform.position.x + 4f);
-				posNew = new Vector3(_gameView.obj_LstEnemy.transform.GetChild(0).transform.position.x + 4f, y);
+				y = Utils.GetYInVectorIntoTwoPoint(_gameView.playerView.transform.position, _gameView.obj_LstEnemy.transform.GetChild(0).position, _gameView.obj_LstEnemy.transform.GetChild(0).position.x + 4f);
+				posNew = new Vector3(_gameView.obj_LstEnemy.transform.GetChild(0).position.x + 4f, y);
 			}
 			else
 			{
@@ -147,8 +147,8 @@ public class DragonSkillShot : MonoBehaviour
 		{
 			if (GameView.instance.obj_LstPlayer.transform.childCount != 0)
 			{
-				y = Utils.GetYInVectorIntoTwoPoint(trans.position, _gameView.obj_LstPlayer.transform.GetChild(0).transform.position, _gameView.obj_LstPlayer.transform.GetChild(0).transform.position.x - 4f);
-				posNew = new Vector3(_gameView.obj_LstPlayer.transform.GetChild(0).transform.position.x - 4f, y);
+				y = Utils.GetYInVectorIntoTwoPoint(trans.position, _gameView.obj_LstPlayer.transform.GetChild(0).position, _gameView.obj_LstPlayer.transform.GetChild(0).position.x - 4f);
+				posNew = new Vector3(_gameView.obj_LstPlayer.transform.GetChild(0).position.x - 4f, y);
 			}
 			else
 			{
@@ -158,17 +158,16 @@ public class DragonSkillShot : MonoBehaviour
 			timeMoveDir = 0.02f;
 		}
 		target = posNew;
-		float dir = Vector3.Distance(trans.position, target);
-		trans.DOMove(target, timeMoveDir * dir).SetEase(Ease.Linear).OnComplete(delegate
+		float distance = Vector3.Distance(trans.position, target);
+		trans.DOMove(target, timeMoveDir * distance).SetEase(Ease.Linear).OnComplete(delegate
 		{
-			Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		});
 	}
 
 	private void LookAtPos()
 	{
-		// 57.29578 converts radians to degrees.
-		Quaternion to = Quaternion.AngleAxis(Mathf.Atan2(target.y - trans.position.y, target.x - trans.position.x) * 57.29578f, Vector3.forward);
+		Quaternion to = Quaternion.AngleAxis(Mathf.Atan2(target.y - trans.position.y, target.x - trans.position.x) * Mathf.Rad2Deg, Vector3.forward);
 		trans.rotation = Quaternion.Slerp(trans.rotation, to, Time.deltaTime * currentRotateSpeed);
 	}
 
@@ -196,11 +195,11 @@ public class DragonSkillShot : MonoBehaviour
 			target = new Vector3(camTrans.position.x - 5f + Random.Range(-3.26f, 2.5f), camTrans.position.y + Random.Range(-4, 4), 0f);
 		}
 		// Speed is proportional to distance, so every leg takes about 1/flySpeed seconds.
-		currentSpeed = flySpeed * RangleToTarget();
+		currentSpeed = flySpeed * RangeToTarget();
 		timeToReachTarget = 0.5f;
 	}
 
-	private float RangleToTarget()
+	private float RangeToTarget()
 	{
 		return new Vector3(target.x - trans.position.x, target.y - trans.position.y, 0f).magnitude;
 	}

@@ -12,7 +12,7 @@ using UnityEngine.EventSystems;
 
 public class EnemyView : cfxNotificationIntegratedReceiver
 {
-    [HeaderAttribute("CLASS LOCAL")]
+    [Header("CLASS LOCAL")]
     [Space(10)]
     public SkeletonAnimation skeleton;
     public HandlerEnemy handlerEnemy;
@@ -21,7 +21,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
     [HideInInspector] public Transform trans;
     [HideInInspector] public Enemy enemy = new Enemy();
 
-    [HeaderAttribute("POS BONE SKILL / EFFECT")]
+    [Header("POS BONE SKILL / EFFECT")]
     [Space(10)]
     public GameObject posCenterHand;
     public GameObject posHandSkill;
@@ -31,7 +31,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
     public Transform pos_Pet;
     public GameObject pet;
 
-    [HeaderAttribute("VARIABLES DATA")]
+    [Header("VARIABLES DATA")]
     [Space(10)]
     public int ID;
     public int indexInList;
@@ -50,7 +50,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
     public int PercentSkill2;
     public int PercentSkill3;
 
-    [HeaderAttribute("STATES")]
+    [Header("STATES")]
     [Space(10)]
     public bool isMoving;
     public bool isAttack;
@@ -60,7 +60,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
     public bool isChange;
     public bool isMoveTarget;
 
-    [HeaderAttribute("VALUE USES")]
+    [Header("VALUE USES")]
     [Space(10)]
     public int indexPosChange;
     [HideInInspector] public int indexPos;
@@ -255,7 +255,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
             }
             // Any pooled health below 1 counts as zero, so a fractional remainder can't leave the
             // wave stuck alive; the local health is zeroed with it so this enemy dies on this hit.
-            if (gameView.HealthEnemy < 0 || gameView.HealthEnemy < 1)
+            if (gameView.HealthEnemy < 1)
             {
                 gameView.HealthEnemy = 0;
                 heath = 0;
@@ -325,7 +325,7 @@ public class EnemyView : cfxNotificationIntegratedReceiver
                 // The pet exists only for this ID and must be destroyed along with its owner.
                 if (ID == 19)
                 {
-                    Destroy(pet.gameObject);
+                    Destroy(pet);
                 }
                 Destroy(gameObject);
             }

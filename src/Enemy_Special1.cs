@@ -25,15 +25,15 @@ public class Enemy_Special1 : MonoBehaviour
 	private void Start()
 	{
 		gameView = GameObject.Find("GameManager").GetComponent<GameView>();
-		line = base.gameObject.transform.GetChild(1).GetComponent<LineRenderer>();
+		line = transform.GetChild(1).GetComponent<LineRenderer>();
 		StartCoroutine(IEDrawLine(0.01f));
 		if (isTarget)
 		{
-			float angleFromTwoPosition = Utils.GetAngleFromTwoPosition(base.transform, gameView.thePlayer.transform, Utils.AXIS.X_AND_Y);
+			float angle = Utils.GetAngleFromTwoPosition(transform, gameView.thePlayer.transform, Utils.AXIS.X_AND_Y);
 			// Folds the angle toward the player around 270 degrees into the z rotation the beam
 			// sprite needs.
-			angleFromTwoPosition = ((!(angleFromTwoPosition > -270f)) ? (0f - Mathf.Abs(Mathf.Abs(angleFromTwoPosition) - 270f)) : Mathf.Abs(270f - Mathf.Abs(angleFromTwoPosition)));
-			base.transform.localEulerAngles = new Vector3(0f, 0f, angleFromTwoPosition);
+			angle = (angle > -270f) ? Mathf.Abs(270f - Mathf.Abs(angle)) : -Mathf.Abs(Mathf.Abs(angle) - 270f);
+			transform.localEulerAngles = new Vector3(0f, 0f, angle);
 		}
 	}
 

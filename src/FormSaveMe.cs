@@ -108,8 +108,8 @@ public class FormSaveMe : FormBase {
         {
             configManager.Gem -= goldReborn;
 
-            string index = "buyReborn_Usesgem_" + goldReborn.ToString();
-            CC_Interface.Current.SpendVirtualCurrency(index);
+            string itemName = "buyReborn_Usesgem_" + goldReborn.ToString();
+            CC_Interface.Current.SpendVirtualCurrency(itemName);
 
             StopCoroutine("IESaveMe");
             gameManager.UpdateGold();

@@ -422,7 +422,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
         // isEndGame stays true until the player is active again, so mana does not regenerate
         // during the revive effect.
         yield return new WaitForSeconds(0.8f);
-        gameView.thePlayer.gameObject.SetActive(true);
+        gameView.thePlayer.SetActive(true);
         isEndGame = false;
     }
 
@@ -522,7 +522,7 @@ public class GameManager : cfxNotificationIntegratedReceiver
                 int sotruLV = configManager.LevelPre - configManager.LevelCurrent;
                 if (sotruLV < 3)
                 {
-                    randomCoins -= (int)(sotruLV * 50);
+                    randomCoins -= sotruLV * 50;
                 }
                 else
                     randomCoins -= 150;

@@ -232,10 +232,10 @@ public class GameView : cfxNotificationIntegratedReceiver
                 // Dame is read as three integers joined by '-', for example "10-25-40". Fewer than
                 // three parts throws here. When several enemies share a wave, the last one in
                 // child order sets the shared damage values.
-                string[] array = enemyview.Dame.Split('-');
-                EN_dameSkill1 = Utils.GetInt(array[0]);
-                EN_dameSkill2 = Utils.GetInt(array[1]);
-                EN_dameSkill3 = Utils.GetInt(array[2]);
+                string[] dame = enemyview.Dame.Split('-');
+                EN_dameSkill1 = Utils.GetInt(dame[0]);
+                EN_dameSkill2 = Utils.GetInt(dame[1]);
+                EN_dameSkill3 = Utils.GetInt(dame[2]);
             }
         }
     }

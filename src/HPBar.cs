@@ -15,7 +15,7 @@ public class HPBar : MonoBehaviour
         m_CurrentPercent = per;
         float ratio = per / 100f;
         float barWidth = 0.32f;
-        float leftX = 0f - barWidth / 2f;
+        float leftX = -barWidth / 2f;
         float centerX = 0f;
         float posX = leftX + (centerX - leftX) * ratio;
         m_CurrentHpBar.transform.localPosition = new Vector3(posX, 0f, 0f);

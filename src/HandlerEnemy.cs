@@ -280,7 +280,7 @@ public class HandlerEnemy : MonoBehaviour
                     // The effect spawns 1 unit below the boss's pivot and is destroyed after 1
                     // second.
                     Vector3 pos = new Vector3(transform.position.x, transform.position.y - 1, 0);
-                    GameObject effPre = GameObject.Instantiate(enemyView.gameView.actionSkill.eff_RegenHealth, pos, Quaternion.identity);
+                    GameObject effPre = Instantiate(enemyView.gameView.actionSkill.eff_RegenHealth, pos, Quaternion.identity);
                     enemyView.gameView.gameManager.soundEffectEnemy.PlaySound((int) DefineValue.eNameSEnemy.SE_BOSS3_ATTACK); //sound
                     Destroy(effPre, 1.0f);
 

@@ -43,7 +43,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 			// Resets every action flag, collider and time scale together so the player can act
 			// again; any new action flag also has to be cleared here.
 			case "to_idle":
-				playerView.camShake.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+				playerView.camShake.transform.GetChild(0).gameObject.SetActive(false);
 				playerView.ControllerEff(false,false,false,false);
 				gameView.isSkill = false;
 				playerView.isAttackMelee = false;
@@ -56,7 +56,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 				}
 				// Also undoes any slow motion left over from a special skill.
 				if(Time.timeScale != 1) {
-					Time.timeScale = (float) 1;
+					Time.timeScale = 1;
 				}
 				playerView.ControlCollision(false,false,false,false);
 				playerView.ChangeAnimation(1, true);
@@ -73,7 +73,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 				playerView.camShake.ShakeCamera(6,2);
 				Utils.SetActiveObject(playerView.eff_VanNC, false);
 				if(gameView.character.id != 2) {
-					playerView.eff_TuSkill.gameObject.SetActive(false);
+					playerView.eff_TuSkill.SetActive(false);
 				}
 				HandlerSoundSkill(gameView.character.id, 1);
 
@@ -164,12 +164,12 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 					if(gameView.isHitted) {
 						// Time scale is set back to normal whichever way the combo ends, unless a
 						// special skill keeps its own timing.
-						Time.timeScale = (float)1;
+						Time.timeScale = 1;
 						playerView.ControlCollision(true,true,true,true);
 						playerView.ChangeAnimation(10, false);
 					}
 					else {
-						Time.timeScale = (float)1;
+						Time.timeScale = 1;
 						playerView.ChangeAnimation(0,true);
 					}
 				}
@@ -224,7 +224,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 			ListVoice.Instance.playSound(ListVoice.Instance.voice_Tu[index - 1]);
 			// Pitch is set after playback has started, and it stays on the shared voice source for
 			// later clips until another case changes it.
-			ListVoice.Instance.audioSource.pitch = (float) 1.2;
+			ListVoice.Instance.audioSource.pitch = 1.2f;
 			break;
 			case 1 : 
 			ListSound.Instance.playSound(ListSound.Instance.Tu_KidGoku[index - 1]);
@@ -242,7 +242,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
 			case 0 : 
 			ListSound.Instance.playSound(ListSound.Instance.Skill_KidGoku[index - 1]);
 			ListVoice.Instance.playSound(ListVoice.Instance.voice_Skill[index - 1]);
-			ListVoice.Instance.audioSource.pitch = (float) 1.2;
+			ListVoice.Instance.audioSource.pitch = 1.2f;
 			break;
 			case 1 : 
 			ListSound.Instance.playSound(ListSound.Instance.Skill_KidGoku[index - 1]);
@@ -295,7 +295,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
                         Utils.SetActiveObject(playerView.eff_HandR, true);
                         playerView.camShake.ShakeCamera(6, 2);
                         playerView.eff_TuSkill.SetActive(true);
-                        playerView.camShake.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                        playerView.camShake.transform.GetChild(0).gameObject.SetActive(true);
                         // dameSkillSpecial1 is a percentage of MaxManaPL: with MaxManaPL 400,
                         // dameSkillSpecial1 25 and multimana 1, this spends 400 * 25 * 0.01 = 100.
                         DecreaseMana(playerView.gameView.MaxManaPL * (dameSkillSpecial1 * 0.01f * s.coreSkill.multimana));
@@ -453,9 +453,9 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
                     }
                     else
                     {
-                        float j = gameView.MaxHealth * 2;
-                        gameView.MaxHealth = j;
-                        gameView.MaxManaPL = j;
+                        float newMax = gameView.MaxHealth * 2;
+                        gameView.MaxHealth = newMax;
+                        gameView.MaxManaPL = newMax;
                     }
 
                     // Transforming refills health and mana to the new caps, and the notifications
@@ -552,7 +552,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
         _gameManager.SetNameChar(gameView.playerView.levelTransform + 1);
         // playerView still points at the old view here; gameView.playerView is taken to be the
         // newly created one.
-        UnityEngine.Object.Destroy(playerView.gameObject);
+        Destroy(playerView.gameObject);
         gameView.playerView.isTransform = false;
         gameView.eventAnimator.OnCompleteEff();
 
@@ -590,7 +590,7 @@ public class HandlerPlayer : cfxNotificationIntegratedReceiver {
         // Hero 0 is placed two units left of the melee point and the others one unit, which
         // changes how far they stand from the target.
         int valueDir = gameView.character.id == 0 ? 2 : 1;
-        gameObject.transform.position = new Vector3(newPos.x - valueDir, newPos.y);
+        transform.position = new Vector3(newPos.x - valueDir, newPos.y);
         int index = gameView.rdScript.RandomTwoSetElement(50, 50);
 
         // RandomTwoSetElement with 50/50 weights picks one of two melee animations, 8 or 9 after

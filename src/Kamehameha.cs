@@ -23,18 +23,18 @@ public class Kamehameha : MonoBehaviour
 	private void Start()
 	{
 		gameView = GameObject.Find("GameManager").GetComponent<GameView>();
-		line = base.gameObject.transform.GetChild(1).GetComponent<LineRenderer>();
+		line = transform.GetChild(1).GetComponent<LineRenderer>();
 		StartCoroutine(IEDrawLine(0.01f));
 		float angle = 0f;
 		if (gameView.obj_LstEnemy.transform.childCount != 0)
 		{
-			angle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, gameView.obj_LstEnemy.transform.GetChild(0).transform, Utils.AXIS.X_AND_Y);
+			angle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, gameView.obj_LstEnemy.transform.GetChild(0), Utils.AXIS.X_AND_Y);
 		}
 		// With no enemy the angle stays 0 and maps to 90 degrees, so the beam still fires along a
 		// fixed direction.
-		angle = ((!(angle > -90f)) ? (0f - Mathf.Abs(Mathf.Abs(angle) - 90f)) : Mathf.Abs(90f - Mathf.Abs(angle)));
-		base.transform.localEulerAngles = new Vector3(0f, 0f, angle);
-		Object.Destroy(base.gameObject, 1.2f);
+		angle = (angle > -90f) ? Mathf.Abs(90f - Mathf.Abs(angle)) : -Mathf.Abs(Mathf.Abs(angle) - 90f);
+		transform.localEulerAngles = new Vector3(0f, 0f, angle);
+		Destroy(gameObject, 1.2f);
 	}
 
 	private IEnumerator IEDrawLine(float t)

@@ -31,7 +31,7 @@ public class KiBlastSkill : MonoBehaviour
 		// maxScale of 0.3 or less does no growth at all.
 		while (inc < maxScale)
 		{
-			base.transform.DOScale(inc, 0.01f);
+			transform.DOScale(inc, 0.01f);
 			inc += 0.04f;
 			yield return new WaitForSeconds(0.005f);
 		}
@@ -41,7 +41,7 @@ public class KiBlastSkill : MonoBehaviour
 	{
 		while (inc < maxScale)
 		{
-			base.transform.DOScale(inc, 0.01f);
+			transform.DOScale(inc, 0.01f);
 			inc += 0.2f;
 			yield return new WaitForSeconds(0.005f);
 		}
@@ -56,16 +56,16 @@ public class KiBlastSkill : MonoBehaviour
 	{
 		// Moves and destroys the parent, so this component must sit on a child of the object that
 		// flies.
-		base.gameObject.transform.parent.transform.DOMove(posEnd, 0.7f).SetEase(Ease.Linear).OnComplete(delegate
+		transform.parent.DOMove(posEnd, 0.7f).SetEase(Ease.Linear).OnComplete(delegate
 		{
-			Object.Destroy(base.gameObject.transform.parent.gameObject);
+			Destroy(transform.parent.gameObject);
 		});
 	}
 
 	private IEnumerator IEStartMove(float t)
 	{
 		yield return new WaitForSeconds(t);
-		base.gameObject.transform.parent.transform.DOMove(posEnd, 1.5f).SetEase(Ease.Linear);
-		Object.Destroy(base.gameObject.transform.parent.gameObject, 1.8f);
+		transform.parent.DOMove(posEnd, 1.5f).SetEase(Ease.Linear);
+		Destroy(transform.parent.gameObject, 1.8f);
 	}
 }

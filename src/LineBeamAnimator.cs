@@ -61,12 +61,12 @@ public class LineBeamAnimator : MonoBehaviour {
         float length = 0;
         if( chainNodes.Length > 1 ) {
           
-            int array = chainNodes.Length;
-            this.line.SetVertexCount((int)array);
+            int count = chainNodes.Length;
+            this.line.SetVertexCount(count);
             // Integer division: with 4 nodes this is 180/3 = 60, but with 8 nodes 180/7 gives 25,
             // so the arc stops short of 180.
-            float anglechain = 180 / (array - 1);
-            for (int i = 0; i < array; i++) {
+            float anglechain = 180 / (count - 1);
+            for (int i = 0; i < count; i++) {
 
            
                 if(autoArc) {

@@ -68,10 +68,9 @@ public class PetAction : MonoBehaviour
     /// </summary>
     public void StartSkill()
     {
-        GameObject skill = null;
         SoundManager.PlaySound(audioSource);
-        skill = Instantiate(gameView.actionSkill.lstSkillEnemy1[idSkill]);
-        skill.transform.position = posStart_Skill.transform.position;
+        GameObject skill = Instantiate(gameView.actionSkill.lstSkillEnemy1[idSkill]);
+        skill.transform.position = posStart_Skill.position;
         IGetDamages getDamage = skill.GetComponent<IGetDamages>();
         float _dame = gameView.EN_dameSkill3 * 0.01f * gameView.maxManaEnemy;
         if(getDamage != null)

@@ -163,7 +163,7 @@ public class PlayerView : cfxNotificationIntegratedReceiver
     private IEnumerator MoveOnStartPos()
     {
         float clampCamL = Camera.main.transform.position.x - CameraShake.CAMERA_WIDTH / 2f + 2f;
-        transform.DOMove((Vector3)new Vector2(clampCamL, 0f), 0.4f).SetEase(Ease.Linear);
+        transform.DOMove(new Vector2(clampCamL, 0f), 0.4f).SetEase(Ease.Linear);
         yield return new WaitForSeconds(0.2f);
     }
 
@@ -198,7 +198,7 @@ public class PlayerView : cfxNotificationIntegratedReceiver
         }
         else
         {
-            endPoint = base.transform.position;
+            endPoint = transform.position;
         }
     }
 
@@ -232,12 +232,12 @@ public class PlayerView : cfxNotificationIntegratedReceiver
         if (gameView.indexPosPlayer > indexPosChange)
         {
             int distanceAbove = gameView.indexPosPlayer - indexPosChange;
-            angle = ((distanceAbove == 2) ? (-30) : (-15));
+            angle = distanceAbove == 2 ? -30 : -15;
         }
         else if (gameView.indexPosPlayer < indexPosChange)
         {
             int distanceBelow = indexPosChange - gameView.indexPosPlayer;
-            angle = ((distanceBelow == 2) ? 30 : 15);
+            angle = distanceBelow == 2 ? 30 : 15;
         }
         else
         {
@@ -260,9 +260,9 @@ public class PlayerView : cfxNotificationIntegratedReceiver
         isSpecialSkill = false;
         isNormalSkill = false;
         ControllerEff(false, false, false, false);
-        eff_TuSkill.SetActive(value: false);
-        ControlCollision(isHandL: false, isHandR: false, isLegL: false, isLegR: false);
-        ChangeAnimation(1, isLoop: true);
+        eff_TuSkill.SetActive(false);
+        ControlCollision(false, false, false, false);
+        ChangeAnimation(1, true);
     }
 
     /// <summary>
@@ -272,11 +272,11 @@ public class PlayerView : cfxNotificationIntegratedReceiver
     public IEnumerator IEOpenShield()
     {
         yield return new WaitForSeconds(0.1f);
-        eff_khienbaove.SetActive(value: true);
+        eff_khienbaove.SetActive(true);
         isShield = true;
         yield return new WaitForSeconds(15f);
         isShield = false;
-        eff_khienbaove.SetActive(value: false);
+        eff_khienbaove.SetActive(false);
     }
 
     public void ControllerEff(bool isEff_handL, bool isEff_handR, bool isEff_VanNC, bool isEff_light)
@@ -308,7 +308,7 @@ public class PlayerView : cfxNotificationIntegratedReceiver
         {
             return;
         }
-        GameObject gameObject = null;
+        GameObject hitEff = null;
         if (gameView.Health > 0f)
         {
             gameView.Health -= dame;
@@ -325,30 +325,30 @@ public class PlayerView : cfxNotificationIntegratedReceiver
             gameView.gameManager.PlaySlowMotionEffect(0.4f, 1.25f);
             Singleton<ListSound>.Instance.playSound(Singleton<ListSound>.Instance.soundHit[1]);
             Singleton<ListVoice>.Instance.playSound(Singleton<ListVoice>.Instance.voice_Skill[6]);
-            gameObject = Instantiate(gameView.actionSkill.lstEffHit_Goku[2], point, Quaternion.identity);
+            hitEff = Instantiate(gameView.actionSkill.lstEffHit_Goku[2], point, Quaternion.identity);
             gameView.gameManager.isEndGame = true;
             gameView.gameManager.SetEndgame();
             StopCoroutine(IEOpenShield());
-            ControllerEff(isEff_handL: false, isEff_handR: false, isEff_VanNC: false, isEff_light: false);
+            ControllerEff(false, false, false, false);
             // Deactivating the hero also stops every coroutine running on it, including an active
             // shield timer.
-            base.gameObject.SetActive(value: false);
+            gameObject.SetActive(false);
         }
         else
         {
             if (isSpecial)
             {
                 gameView.eventAnimator.OnStartEff();
-                gameObject = Instantiate(gameView.actionSkill.lstEffHit_Goku[1], point, Quaternion.identity);
+                hitEff = Instantiate(gameView.actionSkill.lstEffHit_Goku[1], point, Quaternion.identity);
             }
             else
             {
-                gameObject = Instantiate(gameView.actionSkill.lstEffHit_Goku[0], point, Quaternion.identity);
+                hitEff = Instantiate(gameView.actionSkill.lstEffHit_Goku[0], point, Quaternion.identity);
             }
             Singleton<ListSound>.Instance.playSound(Singleton<ListSound>.Instance.soundHit[0]);
         }
         // The hit effect is removed after 0.8 s.
-        Destroy(gameObject, 0.8f);
+        Destroy(hitEff, 0.8f);
     }
 
     /// <summary>
@@ -359,20 +359,20 @@ public class PlayerView : cfxNotificationIntegratedReceiver
     {
         if (coll.gameObject.tag == "enemy_skillsingle" && !gameView.isChangeMap && !isShield)
         {
-            dameHit = (float)gameView.EN_dameSkill1 * 0.01f;
-            TakeDamage((float)gameView.maxManaEnemy * dameHit, coll.contacts[0].point, isSpecial: false);
+            dameHit = gameView.EN_dameSkill1 * 0.01f;
+            TakeDamage(gameView.maxManaEnemy * dameHit, coll.contacts[0].point, false);
             sendNotification("changehealth");
         }
         if (coll.gameObject.tag == "enemy_skillmulti" && !gameView.isChangeMap && !isShield)
         {
-            dameHit = (float)gameView.EN_dameSkill2 * 0.01f;
-            TakeDamage((float)gameView.maxManaEnemy * dameHit, coll.contacts[0].point, isSpecial: false);
+            dameHit = gameView.EN_dameSkill2 * 0.01f;
+            TakeDamage(gameView.maxManaEnemy * dameHit, coll.contacts[0].point, false);
             sendNotification("changehealth");
         }
         if (coll.gameObject.tag == "enemy_skillspecial" && !gameView.isChangeMap && !isShield)
         {
-            dameHit = (float)gameView.EN_dameSkill3 * 0.01f;
-            TakeDamage((float)gameView.maxManaEnemy * dameHit, coll.contacts[0].point, isSpecial: true);
+            dameHit = gameView.EN_dameSkill3 * 0.01f;
+            TakeDamage(gameView.maxManaEnemy * dameHit, coll.contacts[0].point, true);
             sendNotification("changehealth");
         }
         // Item pickups are skipped once the game has ended or during a map change, and the item
@@ -382,8 +382,8 @@ public class PlayerView : cfxNotificationIntegratedReceiver
             gameView.Mana = gameView.MaxManaPL;
             sendNotification("changemana");
             gameView.gameManager.soundUI.PlayListSoundUi(4);
-            GameObject original = Instantiate(gameView.actionSkill.eff_dau, base.transform.position, Quaternion.identity);
-            Destroy(original, 1f);
+            GameObject effect = Instantiate(gameView.actionSkill.eff_dau, transform.position, Quaternion.identity);
+            Destroy(effect, 1f);
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.tag == "item_rghealth" && !gameView.gameManager.isEndGame && !gameView.isChangeMap)
@@ -391,8 +391,8 @@ public class PlayerView : cfxNotificationIntegratedReceiver
             gameView.Health = gameView.MaxHealth;
             sendNotification("changehealth");
             gameView.gameManager.soundUI.PlayListSoundUi(4);
-            GameObject original2 = Instantiate(gameView.actionSkill.eff_dau, base.transform.position, Quaternion.identity);
-            Destroy(original2, 1f);
+            GameObject effect = Instantiate(gameView.actionSkill.eff_dau, transform.position, Quaternion.identity);
+            Destroy(effect, 1f);
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.tag == "item_rgall" && !gameView.gameManager.isEndGame && !gameView.isChangeMap)
@@ -402,27 +402,27 @@ public class PlayerView : cfxNotificationIntegratedReceiver
             gameView.gameManager.soundUI.PlayListSoundUi(4);
             sendNotification("changehealth");
             sendNotification("changemana");
-            GameObject original3 = Instantiate(gameView.actionSkill.eff_dau, base.transform.position, Quaternion.identity);
-            Destroy(original3, 1f);
+            GameObject effect = Instantiate(gameView.actionSkill.eff_dau, transform.position, Quaternion.identity);
+            Destroy(effect, 1f);
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.tag == "item_rgcoin" && !gameView.gameManager.isEndGame && !gameView.isChangeMap)
         {
             // The reward rises by 3 per level and is truncated to an int. Example: level 7 gives
             // 30 + 21 = 51.
-            int coin = (int)(30f + 30f * (float)ConfigManager.instance.LevelCurrent * 0.1f);
+            int coin = (int)(30f + 30f * ConfigManager.instance.LevelCurrent * 0.1f);
             gameView.gameManager.AddCoin(coin);
             gameView.gameManager.soundUI.PlayListSoundUi(5);
             gameView.gameManager.UpdateGold();
-            GameObject original4 = Instantiate(gameView.actionSkill.eff_coins, coll.contacts[0].point, Quaternion.identity);
-            Destroy(original4, 1f);
+            GameObject effect = Instantiate(gameView.actionSkill.eff_coins, coll.contacts[0].point, Quaternion.identity);
+            Destroy(effect, 1f);
             Destroy(coll.gameObject);
         }
         if (coll.gameObject.tag == "item_khien" && !gameView.gameManager.isEndGame && !gameView.isChangeMap)
         {
-            GameObject original5 = Instantiate(gameView.actionSkill.eff_dau, coll.contacts[0].point, Quaternion.identity);
+            GameObject effect = Instantiate(gameView.actionSkill.eff_dau, coll.contacts[0].point, Quaternion.identity);
             gameView.gameManager.soundUI.PlayListSoundUi(4);
-            Destroy(original5, 1f);
+            Destroy(effect, 1f);
             Destroy(coll.gameObject);
             StartCoroutine(IEOpenShield());
         }

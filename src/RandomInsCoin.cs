@@ -19,7 +19,7 @@ public class RandomInsCoin : MonoBehaviour {
         // The spawn height varies randomly around pos.
         Vector3 pos_Add = new Vector3(pos.transform.position.x, pos.transform.position.y +Core.Util.Utils.Random(-3, 3), 0);
 
-        GameObject gift = Instantiate(obj_Coin, pos_Add, Quaternion.identity) as GameObject;
+        GameObject gift = Instantiate(obj_Coin, pos_Add, Quaternion.identity);
 
         // The coin stops 4 units past the left edge of the camera view.
         float posEnd_X = (Camera.main.transform.position.x) - CameraShake.CAMERA_WIDTH / 2 -4;

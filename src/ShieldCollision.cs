@@ -21,7 +21,7 @@ public class ShieldCollision : MonoBehaviour
 		    || coll.gameObject.tag == "enemy_skillspecial") {
 			// Uses the first contact point and index 2 of the hit effect list, which must hold at
 			// least three entries.
-			GameObject theEffect = Instantiate (gameView.actionSkill.lstEffHit_Goku [2], coll.contacts [0].point, Quaternion.identity) as GameObject;
+			GameObject theEffect = Instantiate (gameView.actionSkill.lstEffHit_Goku [2], coll.contacts [0].point, Quaternion.identity);
 			// Only root objects are destroyed; a skill nested under a parent survives the shield
 			// and just spawns the hit effect.
 			if (coll.gameObject.transform.root == coll.gameObject.transform) {

@@ -14,20 +14,20 @@ public class SkillCollisioControl : MonoBehaviour
         // Only enemy skills are handled; the larger damage wins and equal damage destroys both.
         if (infoDame != null && !infoDame.isForPlayer)
         {
-            InforDameSkill infoDameThis = this.GetComponent<InforDameSkill>();
+            InforDameSkill infoDameThis = GetComponent<InforDameSkill>();
             if (infoDameThis != null) 
             {   
 
                 if (infoDame.damage < infoDameThis.damage)
                 {
                     // A nested collider takes its direct parent down with it.
-                    if (coll.gameObject.transform.root != coll.gameObject.transform) {
-                        Destroy(coll.gameObject.transform.parent.gameObject);
+                    if (coll.transform.root != coll.transform) {
+                        Destroy(coll.transform.parent.gameObject);
                     } else {
                         Destroy(coll.gameObject);
                     }
                     // Hit effect list must contain index 0.
-                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity) as GameObject;
+                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity);
 
                     if (hitEff != null) {
                         Destroy(hitEff, 0.5f);
@@ -36,53 +36,53 @@ public class SkillCollisioControl : MonoBehaviour
                 }
                 else if (infoDame.damage > infoDameThis.damage)
                 {
-                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity) as GameObject;
+                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity);
 
                     if (hitEff != null) {
                         Destroy(hitEff, 0.5f);
                     }
 
-                    if (this.gameObject.transform.root != this.gameObject.transform) {
-                        Destroy(this.gameObject.transform.parent.gameObject);
+                    if (transform.root != transform) {
+                        Destroy(transform.parent.gameObject);
                     } else if(isPooling)
                     {
                         // Child index 1 must exist on a pooled skill or this throws before
                         // recycling.
-                        this.transform.GetChild(1).gameObject.SetActive(false);
-                        this.gameObject.Recycle();
+                        transform.GetChild(1).gameObject.SetActive(false);
+                        gameObject.Recycle();
 
                     }else{
-                        Destroy(this.gameObject);
+                        Destroy(gameObject);
                     }
 
                 }
                 else
                 {
-                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity) as GameObject;
+                    GameObject hitEff = Instantiate(gameView.actionSkill.lstHit_EnemyByGoku[0], coll.contacts[0].point, Quaternion.identity);
 
                     if (hitEff != null) {
                         Destroy(hitEff, 0.5f);
                     }
 
-                    if (coll.gameObject.transform.root != coll.gameObject.transform) {
-                        Destroy(coll.gameObject.transform.parent.gameObject);
+                    if (coll.transform.root != coll.transform) {
+                        Destroy(coll.transform.parent.gameObject);
                     } else {
                         Destroy(coll.gameObject);
                     }
 
                     // A nested pooled skill recycles itself but leaves its parent alive;
                     // non-pooled nested skills destroy the parent.
-                    if (this.gameObject.transform.root != this.gameObject.transform) {
+                    if (transform.root != transform) {
                         if(isPooling)
-                            this.gameObject.Recycle();
+                            gameObject.Recycle();
                         else
-                            Destroy(this.gameObject.transform.parent.gameObject);
+                            Destroy(transform.parent.gameObject);
                     } else if(isPooling)
                     {
-                        this.gameObject.Recycle();
+                        gameObject.Recycle();
 
                     }else{
-                        Destroy(this.gameObject);
+                        Destroy(gameObject);
                     }
 
                 }

@@ -22,13 +22,13 @@ using DG.Tweening.Core;
                 gameView = GameView.instance;
             }
 
-            Vector2 temVector = new Vector2();
+            Vector2 posEnd = new Vector2();
 
             // Default case flies toward the player and continues to x -14.79.
             if (!isDown && !isSkillRight) {
 
-                float calcYPos = Core.Util.Utils.GetYInVectorIntoTwoPoint((Vector2)transform.position, (Vector2)gameView.playerView.transform.position, -14.79f);
-                temVector = new Vector2(-14.79f,calcYPos);
+                float calcYPos = Core.Util.Utils.GetYInVectorIntoTwoPoint(transform.position, gameView.playerView.transform.position, -14.79f);
+                posEnd = new Vector2(-14.79f,calcYPos);
                                                                         
             }
             else if (isSkillRight && !isDown)
@@ -39,7 +39,7 @@ using DG.Tweening.Core;
 
                 float rightY = UnityEngine.Random.Range(-8,8);
 
-                temVector = new Vector2(rightX,rightY);
+                posEnd = new Vector2(rightX,rightY);
             }
             else if (isDown && !isSkillRight)
             {
@@ -51,14 +51,14 @@ using DG.Tweening.Core;
                 // Range has its bounds reversed.
                 float downRndX = UnityEngine.Random.Range(0, rightX - 3);
 
-                temVector = new Vector2(downRndX,downY);
+                posEnd = new Vector2(downRndX,downY);
             }
 
             // Duration scales with distance, so timeBasic is seconds per unit and speed stays
             // constant.
-            float calcDis = Vector2.Distance(transform.position,temVector);
+            float calcDis = Vector2.Distance(transform.position,posEnd);
 
-            transform.DOMove(temVector,calcDis * timeBasic,false).SetEase(Ease.Linear).OnComplete(()=>
+            transform.DOMove(posEnd,calcDis * timeBasic,false).SetEase(Ease.Linear).OnComplete(()=>
                 {
                     Destroy(gameObject);
                 });

@@ -16,9 +16,8 @@ public class TypeSkill : MonoBehaviour
 	public Skill CreateSkill (int idCharacter, int idSkill)
 	{
 		Skill result = new Skill ();
-		string data = string.Empty;
 		TextAsset txt = Resources.Load ("datagame") as TextAsset;
-		data = txt.ToString ();
+		string data = txt.ToString ();
 		JsonData jData = JsonMapper.ToObject (data);
 		JsonData info = jData ["character"] [idCharacter] ["skill"] [idSkill];
 
