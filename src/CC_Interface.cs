@@ -118,17 +118,17 @@ public class CC_Interface : MonoBehaviour {
 					if (UIManager.instance != null) {
 						UIManager.instance.formcoins.CallBackWatchVideoBean();
 					} else {
-						var instance_ = GameManager.instance;
-						if (!instance_.isEndGame) {
-							instance_.popupInfor.strInfor = "Full Power ! Ready to Fight";
-							instance_.popupInfor.Open();
-							instance_.isWatchedEarnBean = true;
-							instance_.UpdateManaRegen();
+						var gameManager = GameManager.instance;
+						if (!gameManager.isEndGame) {
+							gameManager.popupInfor.strInfor = "Full Power ! Ready to Fight";
+							gameManager.popupInfor.Open();
+							gameManager.isWatchedEarnBean = true;
+							gameManager.UpdateManaRegen();
 						} else {
 							// After the game has ended, the reward is one extra bean, and the shop
 							// count is copied back into GameManager.
-							instance_.formShops.CountBeans++;
-							instance_.CountBeans = instance_.formShops.CountBeans;
+							gameManager.formShops.CountBeans++;
+							gameManager.CountBeans = gameManager.formShops.CountBeans;
 							
 						}
 					}
@@ -370,9 +370,9 @@ public class CC_Interface : MonoBehaviour {
 	private void RandomApp() {
 		// linkApp and linkIcon must be index-aligned, and linkIcon needs at least as many entries
 		// as linkApp. An empty linkApp makes index 0 out of range.
-		int num = Random.Range(0, linkApp.Count);
-		UrlMoreGame = linkApp[num];
-		UrlIconMoreGame = linkIcon[num];
+		int index = Random.Range(0, linkApp.Count);
+		UrlMoreGame = linkApp[index];
+		UrlIconMoreGame = linkIcon[index];
 	}
 
 	public void GeneralIcon(Image img) {

@@ -21,7 +21,7 @@ public class LevelFactory {
         SetChapter(idHero);
         levelData.Chapter = idChapter;
 
-        levelData.LevelOpened = PlayerPrefs.GetInt("chapterlvopened" + idChapter,Utils.GetInt(((object)jsonvalue["data"]["chapter"][idChapter]["openAll"]).ToString()));
+        levelData.LevelOpened = PlayerPrefs.GetInt("chapterlvopened" + idChapter,Utils.GetInt(jsonvalue["data"]["chapter"][idChapter]["openAll"].ToString()));
 
         return levelData; 
     }
@@ -56,7 +56,7 @@ public class LevelFactory {
         levelData.LevelSelected = indexLevel;
         for (int i = 0; i < count; i++)
         {
-            int ID = Core.Util.Utils.GetInt(((object)levelSelect["idBoss"][i]["idEnemy"]).ToString());
+            int ID = Core.Util.Utils.GetInt(levelSelect["idBoss"][i]["idEnemy"].ToString());
             levelData.lstidEnemy.Add(ID);
         }
 

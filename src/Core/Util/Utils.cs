@@ -283,14 +283,11 @@ namespace Core.Util
         /// </summary>
         public static int demhieuso(int h)
         {
-            int d2 = 0;
             while (h >= 10)
             {
                 h = h - 10;
-                d2 = h;
             }
-            d2 = h;
-            return d2;
+            return h;
         }
 
         /// <summary>
@@ -301,7 +298,6 @@ namespace Core.Util
             int count = 0;
             for (; N >= 10; N -= 10)
             {
-                int l2 = N - 10;
                 count++;
             }
             return count;
