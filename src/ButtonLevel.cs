@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq;
 using UnityEngine.UI;
 
 public class ButtonLevel : ButtonBase
@@ -12,10 +11,9 @@ public class ButtonLevel : ButtonBase
     /// </summary>
     public override void Open()
     {
-        var items = imgCount.Where(item => !imgBtn.gameObject.activeInHierarchy);
-        foreach (var item2 in imgCount)
+        foreach (var item in imgCount)
         {
-            item2.gameObject.SetActive(true);
+            item.gameObject.SetActive(true);
         }
         base.Open();
     }

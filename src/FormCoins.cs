@@ -495,9 +495,9 @@ public class FormCoins : FormBase
             countdownTime--;
 
             int hour = countdownTime / 3600;
-            int temp = countdownTime - (hour * 3600);
-            int minute = temp / 60;
-            int second = temp - (minute * 60);
+            int remainder = countdownTime - (hour * 3600);
+            int minute = remainder / 60;
+            int second = remainder - (minute * 60);
 
             if (hour < 10)
             {
@@ -546,9 +546,9 @@ public class FormCoins : FormBase
             countdowntime_Video--;
 
             int hour = countdowntime_Video / 3600;
-            int temp = countdowntime_Video - (hour * 3600);
-            int minute = temp / 60;
-            int second = temp - (minute * 60);
+            int remainder = countdowntime_Video - (hour * 3600);
+            int minute = remainder / 60;
+            int second = remainder - (minute * 60);
 
             if (hour < 10)
             {
@@ -597,9 +597,9 @@ public class FormCoins : FormBase
             countdowntime_Video_Beans--;
 
             int hour = countdowntime_Video_Beans / 3600;
-            int temp = countdowntime_Video_Beans - (hour * 3600);
-            int minute = temp / 60;
-            int second = temp - (minute * 60);
+            int remainder = countdowntime_Video_Beans - (hour * 3600);
+            int minute = remainder / 60;
+            int second = remainder - (minute * 60);
 
             if (hour < 10)
             {
@@ -870,12 +870,12 @@ public class FormCoins : FormBase
 
     private DateTime ReadTimestamp(string key, DateTime defaultValue)
     {
-        long temp = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
-        if (temp == 0)
+        long binary = Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        if (binary == 0)
         {
             return defaultValue;
         }
-        return DateTime.FromBinary(temp);
+        return DateTime.FromBinary(binary);
     }
     private void WriteTimestamp(string key, DateTime time)
     {

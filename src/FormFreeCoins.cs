@@ -177,9 +177,9 @@ public class FormFreeCoins : FormBase {
             // Example: 3725 seconds gives 1 hour, 2 minutes, 5 seconds, shown as 01:02:05.
             int hour = countdownTime / (3600);
 
-            int temp2 = countdownTime - (hour * 3600);
-            int minute = temp2 / 60;
-            int second = temp2 - (minute * 60);
+            int remainder = countdownTime - (hour * 3600);
+            int minute = remainder / 60;
+            int second = remainder - (minute * 60);
 
             if (hour < 10)
             {
@@ -269,15 +269,15 @@ public class FormFreeCoins : FormBase {
     private System.DateTime ReadTimestamp(string key, System.DateTime defaultValue)
     {
         // A missing key reads as "0", which returns defaultValue.
-        long temp = System.Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
+        long binary = System.Convert.ToInt64(PlayerPrefs.GetString(key, "0"));
 
-        if (temp == 0)
+        if (binary == 0)
         {
             //this key doesn't exist so return the default value
             return defaultValue;
         }
 
-        return System.DateTime.FromBinary(temp);
+        return System.DateTime.FromBinary(binary);
     }
 
     /// <summary>

@@ -652,7 +652,7 @@ public class FormShopHeroes : FormBase {
 			configManager.GetDataChar ();
 		}
 		SetColorText (1);
-		shopAnim.MoveOUt ();
+		shopAnim.MoveOut ();
 		if (configManager.IndexHero == 1) {
 			this.obj_Charpanel.transform.GetChild (0).transform.localEulerAngles = Vector3.zero;
 		} else if (configManager.IndexHero == 2) {

@@ -77,30 +77,27 @@ public class FormVIP : FormBase
         vip.VipCurrent = config.Vip;
         // Key is "vip_claim" followed by the tier index, for example "vip_claim3"; OnclickReward
         // writes the same key.
-        int Iscliam = PlayerPrefs.GetInt(vip_claim + i, lstitem[i]["isClaimed"].ToString().GetInt());
+        int isClaim = PlayerPrefs.GetInt(vip_claim + i, lstitem[i]["isClaimed"].ToString().GetInt());
         // isrevealed is read but never stored on vip; reveal state is recomputed in RenderVipdata
         // from mission progress.
         int isrevealed = PlayerPrefs.GetInt(vip_revealed + i, lstitem[i]["isRevealed"].ToString().GetInt());
 
 
-        vip.isClaim = Iscliam;
+        vip.isClaim = isClaim;
         for (int a = 0; a < lstMission.Count; a++)
         {
 
-            VipMission mission = new VipMission();
-            mission = typeMission.CreateMission(i, a, file);
+            VipMission mission = typeMission.CreateMission(i, a, file);
             vip.lstMissions.Add(mission);
         }
         for (int c = 0; c < lstitem[i]["benefit"].Count; c++)
         {
-            VipBenefit benefit = new VipBenefit();
-            benefit = typebenefit.CreateBenefit(i, c, file);
+            VipBenefit benefit = typebenefit.CreateBenefit(i, c, file);
             vip.lstBenefits.Add(benefit);
         }
         for (int k = 0; k < lstitem[i]["reward"].Count; k++)
         {
-            VipReward reward = new VipReward();
-            reward = typeReward.CreateReward(i, k, file);
+            VipReward reward = typeReward.CreateReward(i, k, file);
             vip.lstRewards.Add(reward);
         }
         if (isLoaded)
@@ -185,9 +182,9 @@ public class FormVIP : FormBase
 
 
 
-        if ((lst_VipClass[vipcurrent].isRevealed) == 1)
+        if (lst_VipClass[vipcurrent].isRevealed == 1)
         {
-            lstBtn_Claims[vipcurrent].interactable = (lst_VipClass[vipcurrent].isClaim) == 0 ? true : false;
+            lstBtn_Claims[vipcurrent].interactable = lst_VipClass[vipcurrent].isClaim == 0;
         }
         else
         {

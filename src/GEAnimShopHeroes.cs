@@ -25,10 +25,7 @@ public class GEAnimShopHeroes : MonoBehaviour {
         
     }
 
-	/// <summary>
-	/// Spelled MoveOUt, so callers looking for MoveOut will not find it.
-	/// </summary>
-	public void MoveOUt ()
+	public void MoveOut ()
 	{
 		
 	}

@@ -72,7 +72,7 @@ public class PopupInfor : PopupBase
         {
             if (isSuccess)
             {
-                if(GameManager.instance.formDaily.isOpened == true)
+                if(GameManager.instance.formDaily.isOpened)
                 {
                     strInfor = UIConstant.GlobalData.RewardAchievementSuccess;
                 }

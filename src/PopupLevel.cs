@@ -113,7 +113,7 @@ public class PopupLevel : PopupBase
 		}
 		else
 		{
-			obj_timeWatchVideo_coin.SetActive(value: false);
+			obj_timeWatchVideo_coin.SetActive(false);
 		}
 	}
 
@@ -143,7 +143,7 @@ public class PopupLevel : PopupBase
 			}
 			else
 			{
-				obj_timeWatchVideo_coin.SetActive(value: false);
+				obj_timeWatchVideo_coin.SetActive(false);
 			}
 		}
 	}
@@ -210,7 +210,7 @@ public class PopupLevel : PopupBase
 			}
 			if (!obj_timeWatchVideo_coin.activeInHierarchy)
 			{
-				obj_timeWatchVideo_coin.SetActive(value: true);
+				obj_timeWatchVideo_coin.SetActive(true);
 			}
 			txt_TimeCoin.text = strhour + string.Empty + strminute + string.Empty + strsecond;
 		}
@@ -218,7 +218,7 @@ public class PopupLevel : PopupBase
 		// lets WatchVideoearnCoin work again.
 		countdownTime = 0;
 		PlayerPrefs.SetString("Watchedvideo", string.Empty);
-		obj_timeWatchVideo_coin.SetActive(value: false);
+		obj_timeWatchVideo_coin.SetActive(false);
 	}
 
 	/// <summary>
@@ -240,23 +240,23 @@ public class PopupLevel : PopupBase
 	{
 		if (countEnemy == 1)
 		{
-			lstImgSetEnemy[0].gameObject.SetActive(value: true);
+			lstImgSetEnemy[0].gameObject.SetActive(true);
 			lstImgSetEnemy[0].overrideSprite = lstSprs[lstId[0]];
 			return;
 		}
 		if (countEnemy == 2)
 		{
-			lstImgEnemy2[0].gameObject.SetActive(value: true);
-			lstImgEnemy2[1].gameObject.SetActive(value: true);
+			lstImgEnemy2[0].gameObject.SetActive(true);
+			lstImgEnemy2[1].gameObject.SetActive(true);
 			lstImgEnemy2[0].overrideSprite = lstSprs[lstId[1]];
 			lstImgEnemy2[1].overrideSprite = lstSprs[lstId[0]];
 			return;
 		}
 		if (countEnemy == 3)
 		{
-			lstImgSetEnemy[0].gameObject.SetActive(value: true);
-			lstImgSetEnemy[1].gameObject.SetActive(value: true);
-			lstImgSetEnemy[2].gameObject.SetActive(value: true);
+			lstImgSetEnemy[0].gameObject.SetActive(true);
+			lstImgSetEnemy[1].gameObject.SetActive(true);
+			lstImgSetEnemy[2].gameObject.SetActive(true);
 			lstImgSetEnemy[0].overrideSprite = lstSprs[lstId[2]];
 			lstImgSetEnemy[1].overrideSprite = lstSprs[lstId[1]];
 			lstImgSetEnemy[2].overrideSprite = lstSprs[lstId[0]];
@@ -264,10 +264,10 @@ public class PopupLevel : PopupBase
 		}
 		if (countEnemy == 4)
 		{
-			lstImgEnemy4[0].gameObject.SetActive(value: true);
-			lstImgEnemy4[1].gameObject.SetActive(value: true);
-			lstImgEnemy4[2].gameObject.SetActive(value: true);
-			lstImgEnemy4[3].gameObject.SetActive(value: true);
+			lstImgEnemy4[0].gameObject.SetActive(true);
+			lstImgEnemy4[1].gameObject.SetActive(true);
+			lstImgEnemy4[2].gameObject.SetActive(true);
+			lstImgEnemy4[3].gameObject.SetActive(true);
 			lstImgEnemy4[0].overrideSprite = lstSprs[lstId[0]];
 			lstImgEnemy4[1].overrideSprite = lstSprs[lstId[1]];
 			lstImgEnemy4[2].overrideSprite = lstSprs[lstId[2]];
@@ -282,28 +282,25 @@ public class PopupLevel : PopupBase
 	public void FinishingClose()
 	{
 		isOpened = false;
-		Image[] array = lstImgSetEnemy;
-		foreach (Image image in array)
+		foreach (Image image in lstImgSetEnemy)
 		{
 			if (image.gameObject.activeInHierarchy)
 			{
-				image.gameObject.SetActive(value: false);
+				image.gameObject.SetActive(false);
 			}
 		}
-		array = lstImgEnemy2;
-		foreach (Image image2 in array)
+		foreach (Image image in lstImgEnemy2)
 		{
-			if (image2.gameObject.activeInHierarchy)
+			if (image.gameObject.activeInHierarchy)
 			{
-				image2.gameObject.SetActive(value: false);
+				image.gameObject.SetActive(false);
 			}
 		}
-		array = lstImgEnemy4;
-		foreach (Image image4 in array)
+		foreach (Image image in lstImgEnemy4)
 		{
-			if (image4.gameObject.activeInHierarchy)
+			if (image.gameObject.activeInHierarchy)
 			{
-				image4.gameObject.SetActive(value: false);
+				image.gameObject.SetActive(false);
 			}
 		}
 	}

@@ -37,39 +37,39 @@ public class PopupRemoveDown : PopupBase
 		// showed last.
 		if (config.CountMatchLose == 1)
 		{
-			btnVideo.gameObject.SetActive(value: true);
+			btnVideo.gameObject.SetActive(true);
 			btnVideo.interactable = true;
-			btnCancel.gameObject.SetActive(value: false);
-			btnUseCoin.gameObject.SetActive(value: true);
+			btnCancel.gameObject.SetActive(false);
+			btnUseCoin.gameObject.SetActive(true);
 			btnUseCoin.interactable = true;
-			img_Coin.gameObject.SetActive(value: true);
+			img_Coin.gameObject.SetActive(true);
 			txt_Coin.text = string.Empty + Utils.ConvertToMoneyString(config.Gold.ToString());
-			btnUseGem.gameObject.SetActive(value: false);
-			txt_GemYouHave.gameObject.SetActive(value: false);
-			btnFreeVip.gameObject.SetActive(value: false);
+			btnUseGem.gameObject.SetActive(false);
+			txt_GemYouHave.gameObject.SetActive(false);
+			btnFreeVip.gameObject.SetActive(false);
 		}
 		else if (config.CountMatchLose > 1)
 		{
-			btnVideo.gameObject.SetActive(value: false);
+			btnVideo.gameObject.SetActive(false);
 			if (config.FreeRemovedown > 0)
 			{
-				btnFreeVip.gameObject.SetActive(value: true);
+				btnFreeVip.gameObject.SetActive(true);
 				btnFreeVip.interactable = true;
-				btnUseGem.gameObject.SetActive(value: false);
-				btnCancel.gameObject.SetActive(value: true);
-				btnUseCoin.gameObject.SetActive(value: false);
-				img_Coin.gameObject.SetActive(value: false);
-				txt_GemYouHave.gameObject.SetActive(value: false);
+				btnUseGem.gameObject.SetActive(false);
+				btnCancel.gameObject.SetActive(true);
+				btnUseCoin.gameObject.SetActive(false);
+				img_Coin.gameObject.SetActive(false);
+				txt_GemYouHave.gameObject.SetActive(false);
 			}
 			else
 			{
-				btnFreeVip.gameObject.SetActive(value: false);
-				btnUseGem.gameObject.SetActive(value: true);
+				btnFreeVip.gameObject.SetActive(false);
+				btnUseGem.gameObject.SetActive(true);
 				btnUseGem.interactable = true;
-				btnCancel.gameObject.SetActive(value: true);
-				btnUseCoin.gameObject.SetActive(value: false);
-				img_Coin.gameObject.SetActive(value: false);
-				txt_GemYouHave.gameObject.SetActive(value: true);
+				btnCancel.gameObject.SetActive(true);
+				btnUseCoin.gameObject.SetActive(false);
+				img_Coin.gameObject.SetActive(false);
+				txt_GemYouHave.gameObject.SetActive(true);
 				txt_GemYouHave.text = "You have " + config.Gem;
 			}
 		}
@@ -89,7 +89,7 @@ public class PopupRemoveDown : PopupBase
 			config.Gem -= 2;
 			CC_Interface.Current.SpendVirtualCurrency("UseRemoveDown_gems");
 			btnUseGem.interactable = false;
-			txtFly.gameObject.SetActive(value: true);
+			txtFly.gameObject.SetActive(true);
 			txtFly.Play("flytext");
 			txt_GemYouHave.text = "You have " + config.Gem;
 			// Restores the level saved before the loss, then keeps LevelPre one below it, for
@@ -109,10 +109,10 @@ public class PopupRemoveDown : PopupBase
 		}
 		else
 		{
-			UIManager instance = UIManager.instance;
-			instance.formcoins.indexOpenTab = 1;
-			instance.formcoins.Open();
-			instance.formStoryPlay.Close();
+			UIManager uiManager = UIManager.instance;
+			uiManager.formcoins.indexOpenTab = 1;
+			uiManager.formcoins.Open();
+			uiManager.formStoryPlay.Close();
 			Close();
 		}
 	}
@@ -139,10 +139,10 @@ public class PopupRemoveDown : PopupBase
 		}
 		else
 		{
-			UIManager instance = UIManager.instance;
-			instance.formcoins.indexOpenTab = 0;
-			instance.formcoins.Open();
-			instance.formStoryPlay.Close();
+			UIManager uiManager = UIManager.instance;
+			uiManager.formcoins.indexOpenTab = 0;
+			uiManager.formcoins.Open();
+			uiManager.formStoryPlay.Close();
 			Close();
 		}
 	}
@@ -192,7 +192,7 @@ public class PopupRemoveDown : PopupBase
 
 	public override void Close()
 	{
-		txtFly.gameObject.SetActive(value: false);
+		txtFly.gameObject.SetActive(false);
 		base.Close();
 	}
 }
