@@ -57,25 +57,25 @@ public class TimeDaily : MonoBehaviour {
                 {
                     for (int j = 0; j < formVip.lst_VipClass[i].lstBenefits.Count; j++)
                     {
-                        VipBenefit temp = formVip.lst_VipClass[i].lstBenefits[j];
+                        VipBenefit benefit = formVip.lst_VipClass[i].lstBenefits[j];
 
-                        if (temp.typeBenefit == 0)
+                        if (benefit.typeBenefit == 0)
                         {
-                            goldadd += temp.valueGift;
+                            goldadd += benefit.valueGift;
 
                         }
-                        else if (temp.typeBenefit == 1)
+                        else if (benefit.typeBenefit == 1)
                         {
-                            beansadd += temp.valueGift;
+                            beansadd += benefit.valueGift;
                         }
-                        else if (temp.typeBenefit == 2)
+                        else if (benefit.typeBenefit == 2)
                         {
                             // Type 2 adds its value in free removals; type 3 is ignored.
-                            ConfigManager.instance.FreeRemovedown += temp.valueGift;
+                            ConfigManager.instance.FreeRemovedown += benefit.valueGift;
                         }
-                        else if (temp.typeBenefit == 4)
+                        else if (benefit.typeBenefit == 4)
                         {
-                            gemsadd += temp.valueGift;
+                            gemsadd += benefit.valueGift;
                         }
 
                     }// end for
