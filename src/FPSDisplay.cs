@@ -16,7 +16,7 @@ public class FPSDisplay : MonoBehaviour
         int width = Screen.width;
         int height = Screen.height;
         GUIStyle style = new GUIStyle();
-        Rect position = new Rect(0f, 0f, width, (float)(height * 2 / 100));
+        Rect position = new Rect(0f, 0f, width, height * 2 / 100);
         style.alignment = TextAnchor.UpperLeft;
         // Text height is 2% of screen height in integer math. Example: 1080 gives 21.
         style.fontSize = height * 2 / 100;

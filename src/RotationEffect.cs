@@ -23,8 +23,8 @@ public class RotationEffect : MonoBehaviour {
             {
                 // Aims at the first enemy child only; with no enemies the angle stays 0 before
                 // conversion.
-                Transform pos = gameView.obj_LstEnemy.transform.GetChild(0).transform;
-                tempAngle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, pos.transform, Utils.AXIS.X_AND_Y);
+                Transform pos = gameView.obj_LstEnemy.transform.GetChild(0);
+                tempAngle = Utils.GetAngleFromTwoPosition(gameView.thePlayer.transform, pos, Utils.AXIS.X_AND_Y);
                 
             }
             // Converts the aim angle to a z rotation measured from vertical; e.g. -30 becomes 60
@@ -45,7 +45,7 @@ public class RotationEffect : MonoBehaviour {
         
         }
 
-        transform.localRotation = (Quaternion.Euler(new Vector3(0, 0, tempAngle)));
+        transform.localRotation = Quaternion.Euler(new Vector3(0, 0, tempAngle));
 
 
     }//end : Start()
